@@ -48,8 +48,8 @@ public class SceneToScene : MonoBehaviour,IPointerClickHandler {
 		}else if(toScene == ToScene.toGame){
 			mapId = PlayerPrefs.GetInt(mapIdKey, 0);
 			missId = PlayerPrefs.GetInt(missIdKey, 0);
-			// Unlike SceneLoadLine, mapId is used as stored, without taking it modulo 3.
-			sceneName = "GameScene_" + mapId + "_" + missN[missId];
+			// As in SceneLoadLine, six maps share three scene sets, so mapId is taken modulo 3.
+			sceneName = "GameScene_" + (mapId%3) + "_" + missN[missId];
 			Application.LoadLevel(sceneName);
 		}else if(toScene == ToScene.toEquip){
 			Application.LoadLevel("EquipScene");

@@ -1,0 +1,265 @@
+using System;
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+
+public class MenuTests : SceneTest
+{
+	static CreateUIObj Button(float z, string panel = "Panel")
+	{
+		var b = Add<CreateUIObj>("Button", Obj("Parent", Obj("Canvas")));
+		b.objCreate = Prefab(panel, "Board");
+		b.objParent = b.transform.parent.gameObject;
+		b.pos = new Vector3(10, 20, z);
+		return b;
+	}
+
+	static bool Opens(float z)
+	{
+		Host.Click(Button(z).gameObject);
+		GameObject panel = GameObject.Find("Panel(Clone)");
+		UnityEngine.Object.Destroy(panel);
+		Host.Step();
+		return panel != null;
+	}
+
+	[Fact]
+	public void StartWithALockedHeroOpensThePanelAndGrowsItsBoard()
+	{
+		Set(("hero_Id", 1), ("food", 30));
+		CreateUIObj start = Button(-1);
+		Host.Click(start.gameObject);
+		Transform panel = GameObject.Find("Panel(Clone)").transform;
+		Assert.Same(start.objParent.transform, panel.parent);
+		Assert.Equal(new Vector3(10, 20, -1), panel.localPosition);
+		Host.Step(5);
+		Assert.Equal(0.5f, panel.Find("Board").localScale.x, 4);
+		Host.Step(5);
+		Assert.Equal(1f, panel.Find("Board").localScale.x, 4);
+		Assert.Equal(30, Get("food"));
+	}
+
+	[Fact]
+	public void StartWithAnUnlockedHeroSpendsSixFood()
+	{
+		Set(("heroOpen_0", 1), ("food", 5), ("toScene", 1));
+		CreateUIObj start = Button(-1);
+		Host.Click(start.gameObject);
+		Assert.Equal((5, ""), (Get("food"), Application.loadedLevelName));
+		Set(("food", 6));
+		Host.Click(start.gameObject);
+		Assert.Equal((0, 0, "LoadScene"), (Get("food"), Get("toScene"), Application.loadedLevelName));
+		Assert.Null(GameObject.Find("Panel(Clone)"));
+	}
+
+	[Fact]
+	public void GatedPanelsOpenOnlyWhenTheirRuleAllows()
+	{
+		Set(("hero_Id", 1), ("chooseSkillId_1", 2), ("heroSkill_1_2", 19), ("equip_Id", 3), ("equipLev_3", 19));
+		Assert.False(Opens(-2));
+		Assert.True(Opens(1));
+		Set(("heroOpen_1", 1));
+		Assert.True(Opens(-2));
+		Assert.False(Opens(1));
+		Assert.True(Opens(-3));
+		Assert.True(Opens(7));
+		Set(("heroSkill_1_2", 20), ("equipLev_3", 20));
+		Assert.False(Opens(-2));
+		Assert.False(Opens(-3));
+	}
+
+	[Fact]
+	public void APanelCanRemoveItsParentAndOpenAGiftTab()
+	{
+		CreateUIObj b = Button(0, "RihoPanel");
+		b.destoryMe = true;
+		b.rihoIf = true;
+		b.rihoId = 2;
+		GameObject prefab = b.objCreate;
+		var tabs = prefab.AddComponent<ChooseNotic>();
+		tabs.noticTextBoard = new[] { Obj("Tab0", prefab), Obj("Tab1", prefab), Obj("Tab2", prefab) };
+		tabs.buttonKuang = Obj("Frame", prefab);
+		(tabs.startXY, tabs.lengthXY) = (100, 30);
+		Host.MakePrefab(prefab);
+		Host.Click(b.gameObject);
+		Transform panel = GameObject.Find("RihoPanel(Clone)").transform;
+		Assert.Equal(new Vector3(1, 1, 1), panel.Find("Tab2").localScale);
+		Assert.Equal(new Vector3(0, 1, 1), panel.Find("Tab0").localScale);
+		Assert.Equal(new Vector3(160, 0, 0), panel.Find("Frame").localPosition);
+		Host.Step(99);
+		Assert.NotNull(GameObject.Find("Parent"));
+		Host.Step();
+		Assert.Null(GameObject.Find("Parent"));
+	}
+
+	[Fact]
+	public void ARealMoneyPanelOpensBesideItsParentWithTheBuyId()
+	{
+		CreateUIObj b = Button(0);
+		b.buyIf = true;
+		foreach (var (hero, id, stored) in new[] { (1, 8, 9), (3, 8, 19), (2, 8, 8), (2, 16, 18) })
+		{
+			Set(("hero_Id", hero), ("chooseSkillId_2", 3));
+			b.buyId = id;
+			Host.Click(b.gameObject);
+			Assert.Equal(stored, Get("buyIdKey"));
+		}
+		Assert.Same(GameObject.Find("Canvas").transform, GameObject.Find("Panel(Clone)").transform.parent);
+	}
+
+	[Fact]
+	public void OutOfFoodOpensTheFoodPanelBelowSix()
+	{
+		var need = Add<NeedBuyFood>("Food", Obj("Canvas"));
+		need.objCreate = Prefab("FoodPanel", "Board");
+		need.objParent = GameObject.Find("Canvas");
+		Set(("food", 6));
+		Host.Click(need.gameObject);
+		Assert.Null(GameObject.Find("FoodPanel(Clone)"));
+		Set(("food", 5));
+		Host.Click(need.gameObject);
+		Transform panel = GameObject.Find("FoodPanel(Clone)").transform;
+		Assert.Same(need.objParent.transform, panel.parent);
+		Host.Step(10);
+		Assert.Equal(1f, panel.Find("Board").localScale.x, 4);
+	}
+
+	static SceneLoadLine LoadScreen()
+	{
+		var line = Add<Image>("Line").gameObject.AddComponent<SceneLoadLine>();
+		line.loadText = Add<Text>("Tip").gameObject;
+		return line;
+	}
+
+	[Fact]
+	public void TheLoadingScreenFillsItsBarThenAsksForTheMissionScene()
+	{
+		Set(("loadTextId", 7), ("map_Id", 4), ("miss_Id", 3));
+		LoadScreen();
+		Host.Step();
+		Assert.Equal("wuli的小师妹，记得升级武器等级呦", TextOf("Tip"));
+		Assert.Equal(8, Get("loadTextId"));
+		Assert.Equal(0.04f, GameObject.Find("Line").GetComponent<Image>().fillAmount, 4);
+		Host.Step(47);
+		Assert.Equal("", Application.loadedLevelName);
+		Host.Step(2);
+		Assert.Equal("GameScene_1_2", Application.loadedLevelName);
+		Set(("toScene", 1));
+		LoadScreen();
+		Host.Step(50);
+		Assert.Equal("MapScene", Application.loadedLevelName);
+	}
+
+	static string Go(SceneToScene.ToScene to, bool chooseMiss = false)
+	{
+		var b = Add<SceneToScene>("Go");
+		(b.toScene, b.chooseMiss, b.missId) = (to, chooseMiss, 5);
+		Host.Click(b.gameObject);
+		return Application.loadedLevelName;
+	}
+
+	[Fact]
+	public void SceneButtonsAskForTheirLevels()
+	{
+		Set(("map_Id", 1), ("miss_Id", 4));
+		Assert.Equal("MapScene", Go(SceneToScene.ToScene.toMap));
+		Assert.Equal("EquipScene", Go(SceneToScene.ToScene.toEquip));
+		Assert.Equal("CoverScene", Go(SceneToScene.ToScene.toCover));
+		Assert.Equal("GameScene_1_3", Go(SceneToScene.ToScene.toGame));
+		Assert.Equal(("MainScene", 4), (Go(SceneToScene.ToScene.toMain), Get("miss_Id")));
+		Assert.Equal(("MainScene", 5), (Go(SceneToScene.ToScene.toMain, true), Get("miss_Id")));
+		Assert.Equal(("LoadScene", 1), (Go(SceneToScene.ToScene.toLoadMap), Get("toScene")));
+		Add<SceneToScene>("Play").ToGame();
+		Assert.Equal(("LoadScene", 0), (Application.loadedLevelName, Get("toScene")));
+	}
+
+	[Fact]
+	public void TheGameButtonSharesTheSceneSetsOfSixMapsAsTheLoadingScreenDoes()
+	{
+		Set(("map_Id", 4), ("miss_Id", 3));
+		Assert.Equal("GameScene_1_2", Go(SceneToScene.ToScene.toGame));
+	}
+
+	static Text Counter(UpdateNum.Type type)
+	{
+		var text = Add<Text>("Counter" + type);
+		text.gameObject.AddComponent<UpdateNum>().type = type;
+		return text;
+	}
+
+	[Fact]
+	public void CountersShowTheSaveAndRefreshEveryTwentyFiveSteps()
+	{
+		Set(("gold_0", 100), ("gold_1", 23), ("diamand_0", 4), ("diamand_1", 5), ("equipNum_0", 100000), ("equipNum_2", 7));
+		Text gold = Counter(UpdateNum.Type.gold), dia = Counter(UpdateNum.Type.diamond);
+		Text bullets = Counter(UpdateNum.Type.equip_0), grenades = Counter(UpdateNum.Type.equip_2);
+		Host.Step();
+		Assert.Equal(("123", "9", "无限", "7"), (gold.text, dia.text, bullets.text, grenades.text));
+		Set(("gold_1", 0), ("equipNum_0", 99999));
+		Host.Step(23);
+		Assert.Equal(("123", "无限"), (gold.text, bullets.text));
+		Host.Step();
+		Assert.Equal(("100", "99999"), (gold.text, bullets.text));
+	}
+
+	static int SecondOfYear(DateTime t) => t.DayOfYear * 86400 + t.Hour * 3600 + t.Minute * 60 + t.Second;
+	static int StoredStart => Get("timeDayLast") * 86400 + Get("timeHourLast") * 3600 + Get("timeMinuteLast") * 60 + Get("timeSecondsLast");
+
+	static void StoreStart(DateTime t) =>
+		Set(("timeDayLast", t.DayOfYear), ("timeHourLast", t.Hour), ("timeMinuteLast", t.Minute), ("timeSecondsLast", t.Second));
+
+	[Fact]
+	public void FoodRefillsOnePointPerFiveMinutesUpToItsMaximum()
+	{
+		DateTime start = DateTime.Now.AddSeconds(-700);
+		Set(("food", 10), ("foodMax", 60));
+		StoreStart(start);
+		Text food = Counter(UpdateNum.Type.food);
+		Host.Step();
+		Assert.Equal((12, "12/60"), (Get("food"), food.text));
+		Assert.Equal(SecondOfYear(start) + 600, StoredStart);
+		Host.Reset();
+		Set(("food", 59), ("foodMax", 60));
+		StoreStart(start);
+		food = Counter(UpdateNum.Type.food);
+		Host.Step();
+		Assert.Equal((60, SecondOfYear(start)), (Get("food"), StoredStart));
+		Host.Step(250);
+		Assert.InRange(StoredStart, SecondOfYear(DateTime.Now) - 2, SecondOfYear(DateTime.Now));
+		Assert.Equal("60/60", food.text);
+	}
+
+	[Fact]
+	public void TheMainMenuResetsTimeQuitsOnBackAndStoresTheLogin()
+	{
+		Time.timeScale = 0;
+		var menu = Add<MainGameDate>("Menu");
+		Host.Step();
+		Assert.Equal(1, Time.timeScale);
+		Host.KeyDown(KeyCode.Escape);
+		Host.Step();
+		Assert.Single(Calls("exit"));
+		Assert.True(Host.QuitRequested);
+		menu.loginOk();
+		Assert.Equal(1, Get("signOk"));
+	}
+
+	[Fact]
+	public void ChoosingAPaymentMethodMovesTheFrameTellsAndroidAndRegrowsTheShop()
+	{
+		Set(("payType", 1));
+		Transform shop = Obj("ShopPanel(Clone)").transform;
+		var pay = Add<PayTypeData>("Pay");
+		pay.buttonKuang = Obj("Frame");
+		Host.Step();
+		Assert.Equal(85, pay.buttonKuang.transform.localPosition.x);
+		pay.ChooseType(0);
+		Assert.Equal((-85f, 0), (pay.buttonKuang.transform.localPosition.x, Get("payType")));
+		Assert.Equal(new[] { "1", "0" }, Calls("setPayType"));
+		Assert.Equal(0, shop.localScale.x);
+		Host.Step(5);
+		Assert.Equal(0.5f, shop.localScale.x, 4);
+		Host.Step(5);
+		Assert.Equal(1f, shop.localScale.x, 4);
+	}
+}
