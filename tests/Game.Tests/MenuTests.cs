@@ -262,4 +262,147 @@ public class MenuTests : SceneTest
 		Host.Step(5);
 		Assert.Equal(1f, shop.localScale.x, 4);
 	}
+
+	static Guide Overlay(int step, GameObject parent = null)
+	{
+		var g = Add<Guide>("Guide", parent);
+		g.step = step;
+		(g.buttonPanel, g.headImage, g.guideText) = (Obj("Highlight", g.gameObject), Obj("Head", g.gameObject), Label("Hint", g.gameObject).gameObject);
+		return g;
+	}
+
+	[Fact]
+	public void TheMenuTutorialGoesAwayOnceTheFirstMissionIsCleared()
+	{
+		Set(("missDate_0_0", 1), ("guideStep", 2));
+		Guide g = Overlay(0);
+		Host.Step();
+		Assert.Equal(new Vector3(0, 0, 1), g.transform.localScale);
+		Host.Step(48);
+		Assert.NotNull(GameObject.Find("Guide"));
+		Host.Step();
+		Assert.Null(GameObject.Find("Guide"));
+	}
+
+	[Fact]
+	public void TheFirstTutorialStepOpensTheMainSceneAfterItsWait()
+	{
+		Set(("miss_Id", 5));
+		Guide g = Overlay(0);
+		g.timeWait = 3;
+		Host.Step();
+		g.goNext();
+		Host.Step(2);
+		Assert.Equal("", Application.loadedLevelName);
+		Host.Step();
+		Assert.Equal(("MainScene", 0), (Application.loadedLevelName, Get("miss_Id")));
+	}
+
+	[Fact]
+	public void TheShopTutorialBuysThroughItsShopThenStartsTheGame()
+	{
+		Set(("gold_0", 2000));
+		var shop = Add<BuyEquips>("Shop", Obj("Canvas"));
+		shop.objGiveView = GiveViewPrefab();
+		Guide g = Overlay(2, Obj("Panel", shop.gameObject));
+		g.buttonPanel.transform.localPosition = new Vector3(5, 100, 0);
+		Host.Step();
+		g.goNext();
+		Assert.Equal("再来点补给品以备不时之需，点击获得5个医疗箱，用来战斗中疗伤", TextOf("Hint"));
+		Assert.Equal((10, 195f), (Get("equipNum_2"), g.buttonPanel.transform.localPosition.y));
+		g.goNext();
+		Assert.Equal((5, 5f), (Get("equipNum_1"), g.buttonPanel.transform.localPosition.y));
+		g.goNext();
+		Assert.Equal((10, 500), (Get("equipNum_3"), Gold));
+		Assert.Equal(new Vector3(416, -235, 0), g.buttonPanel.transform.localPosition);
+		Assert.Equal(100, g.headImage.transform.localPosition.x);
+		g.goNext();
+		Assert.Equal(("LoadScene", 0), (Application.loadedLevelName, Get("toScene")));
+	}
+
+	[Fact]
+	public void AfterTheFirstClearTheTutorialPointsAtTheRewardsAndLeavesAHead()
+	{
+		Set(("missDate_0_0", 1), ("guideStep", 1));
+		GameObject canvas = Obj("Canvas");
+		Guide g = Overlay(0);
+		Host.Step();
+		Assert.Equal("完成任务后记得领取任务奖励哦", TextOf("Hint"));
+		Assert.Equal(new Vector3(-340, -300, 0), g.buttonPanel.transform.localPosition);
+		g.goNext();
+		Host.Step();
+		Assert.Null(GameObject.Find("Guide"));
+		Assert.Same(canvas.transform, GameObject.Find("Head(Clone)").transform.parent);
+	}
+
+	[Fact]
+	public void AfterTheFirstClearTheTutorialLevelsUpTheThirdHero()
+	{
+		Set(("missDate_0_0", 1), ("guideStep", 1), ("hero_Id", 2), ("heroOpen_2", 1), ("gold_0", 1000));
+		HeroBoard(2);
+		Guide g = Overlay(1);
+		var create = g.buttonPanel.AddComponent<CreateUIObj>();
+		Host.Step();
+		Assert.False(create.enabled);
+		g.goNext();
+		Host.Step();
+		Assert.Equal((1, 920, 2), (Get("heroSkill_2_0"), Gold, Get("guideStep")));
+		Assert.Null(GameObject.Find("Guide"));
+	}
+
+	static void Battle()
+	{
+		Set(("equipNum_2", 3));
+		Hero();
+		Button(0, FireButton.ButtonName.gun, 1000, 100);
+		Button(1, FireButton.ButtonName.hp, 1000, 300);
+		Button(2, FireButton.ButtonName.bomb, 1000, 500);
+		Button(3, FireButton.ButtonName.rocket, 1000, 700);
+		Add<CrossMove>("Cross").transform.position = new Vector3(100, 100, 0);
+		Obj("CrossKuang").transform.position = new Vector3(100, 100, 0);
+		Obj("GameHelpPanel").transform.localScale = new Vector3(0, 0, 1);
+	}
+
+	/// <summary>Touches the stick and the grenade button, holds them for a throw, lets go.</summary>
+	static (Vector3 stick, int grenades) TouchStickAndGrenade()
+	{
+		Host.SetTouches(Finger(0, 150, 100), Finger(1, 1000, 500));
+		Host.Step();
+		Host.SetTouches(Finger(0, 150, 100, TouchPhase.Stationary), Finger(1, 1000, 500, TouchPhase.Stationary));
+		Host.Step(13);
+		Host.SetTouches(Finger(0, 150, 100, TouchPhase.Ended), Finger(1, 1000, 500, TouchPhase.Ended));
+		Vector3 stick = GameObject.Find("CrossKuang").transform.position;
+		Host.Step(30);
+		return (stick, Get("fireNum_2"));
+	}
+
+	[Fact]
+	public void TheBattleTutorialHandsTheButtonsOverOneByOne()
+	{
+		Battle();
+		Guide g = Overlay(11);
+		Host.Step();
+		Assert.Equal((new Vector3(100, 100, 0), 3), TouchStickAndGrenade());
+		g.goNext();
+		g.goNext();
+		Assert.Equal("点击这里投掷手雷", TextOf("Hint"));
+		Assert.Equal(new Vector3(460, -138, 0), g.buttonPanel.transform.localPosition);
+		Assert.Equal((new Vector3(100, 100, 0), 2), TouchStickAndGrenade());
+		for (int i = 0; i < 5; i++) g.goNext();
+		Host.Step(60);
+		Assert.Equal(new Vector3(1, 1, 1), GameObject.Find("GameHelpPanel").transform.localScale);
+		Assert.Null(GameObject.Find("Guide"));
+		Assert.Equal((new Vector3(150, 100, 0), 1), TouchStickAndGrenade());
+	}
+
+	[Fact]
+	public void AfterTheFirstClearTheBattleTutorialTurnsItselfOff()
+	{
+		Set(("missDate_0_0", 1));
+		Battle();
+		Guide g = Overlay(11);
+		Host.Step();
+		Assert.False(g.gameObject.activeSelf);
+		Assert.Equal((new Vector3(150, 100, 0), 2), TouchStickAndGrenade());
+	}
 }
