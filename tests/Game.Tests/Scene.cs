@@ -153,4 +153,7 @@ public abstract class SceneTest
 
 	protected static Touch Finger(int id, float x, float y, TouchPhase phase = TouchPhase.Began) =>
 		new Touch { fingerId = id, position = new Vector2(x, y), phase = phase };
+
+	protected static void Near(Vector3 expected, Vector3 actual) =>
+		Assert.True(Vector3.Distance(expected, actual) < 1e-3f, $"expected {expected}, got {actual}");
 }
