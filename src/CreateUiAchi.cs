@@ -67,10 +67,7 @@ public class CreateUiAchi : MonoBehaviour, IPointerClickHandler
                 break;
             }
         }
-        if (changeType)
-        {
-
-        }
+        lightCan.SetActive(changeType);
     }
 
     /// <summary>

@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// Reads whether item rihoId is owned; rihoId must be 0 to 6.
+/// Removes destroyObj once pack rihoId is owned; rihoId must be 0 to 6.
 /// </summary>
 public class RihoHave : MonoBehaviour {
 	public int rihoId;
@@ -17,6 +17,7 @@ public class RihoHave : MonoBehaviour {
 	/// </summary>
 	void Start () {
 		if(PlayerPrefs.GetInt(rihoGetKey[rihoId],0)>0){
+			Destroy(destroyObj);
 		}
 	}
 	
