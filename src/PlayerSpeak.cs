@@ -2,9 +2,6 @@ using UnityEngine;
 
 public class PlayerSpeak : MonoBehaviour {
 
-	/// <summary>
-	/// Speak currently does nothing, so every caller's line is silent.
-	/// </summary>
 	public GameObject[] voice;
 
 	void Awake () {
@@ -12,6 +9,7 @@ public class PlayerSpeak : MonoBehaviour {
 	}
 	
 	public void Speak(int i){
+		voice[i].GetComponent<AudioSource>().Play();
 	}
 	// Use this for initialization
 	void Start () {
