@@ -110,7 +110,7 @@ public abstract class SceneTest
 		return g;
 	}
 
-	static GameObject Shot(string name)
+	protected static GameObject Shot(string name)
 	{
 		GameObject g = Obj(name);
 		g.AddComponent<Rigidbody>();
@@ -156,4 +156,45 @@ public abstract class SceneTest
 
 	protected static void Near(Vector3 expected, Vector3 actual) =>
 		Assert.True(Vector3.Distance(expected, actual) < 1e-3f, $"expected {expected}, got {actual}");
+
+	/// <summary>The battle camera, tagged MainCamera: GameDate, its layers, result panel, follow, music.</summary>
+	protected static GameDate MainCamera()
+	{
+		GameObject canvas = GameObject.Find("Canvas") ?? Obj("Canvas");
+		GameObject cam = Obj("MainCamera", null, "MainCamera");
+		cam.AddComponent<Camera>();
+		var layers = cam.AddComponent<OpenLayer>();
+		layers.openLayers = new[] { "PauseLayer", "HelpLayer", "LoseLayer" }.Select(n => Obj(n, canvas).transform).ToArray();
+		foreach (Transform t in layers.openLayers) t.localScale = new Vector3(0, 0, 1);
+		GameObject result = Prefab("GameOkPanel", "Board");
+		var ok = result.AddComponent<GameOk>();
+		(ok.GoldNum, ok.ScoreNum) = (Label("Gold", result).gameObject, Label("Score", result).gameObject);
+		ok.Starts = new[] { Obj("Star1", result), Obj("Star2", result), Obj("Star3", result) };
+		Host.MakePrefab(result);
+		var ui = cam.AddComponent<CreateUIObj>();
+		(ui.objCreate, ui.objParent) = (result, canvas);
+		cam.AddComponent<CameraMove>().heroBorn = Obj("HeroBorn");
+		var g = cam.AddComponent<GameDate>();
+		(g.musicGameOver, g.objCreateBuyDia, g.objParent) = (Shot("GameOverMusic"), Prefab("BuyDia", "Board"), canvas);
+		Add<AudioSource>("Music", null, "GameMusic").Play();
+		return g;
+	}
+
+	protected static HpLineScript HpLine(GameDate game)
+	{
+		var h = Add<Image>("HpLine", null, "HpLine").gameObject.AddComponent<HpLineScript>();
+		(h.CameraGameDate, h.BloodImage) = (game.gameObject, Obj("Blood"));
+		return h;
+	}
+
+	/// <summary>An enemy tagged by its type, with its gun tower, sight, shot, ruins and coin.</summary>
+	protected static NpcControl Enemy(NpcControl.NpcType type, Vector3 at, NpcControl.NpcLev lev = NpcControl.NpcLev.common)
+	{
+		var e = Add<NpcControl>("Enemy" + type, null, type.ToString());
+		e.transform.position = at;
+		(e.npcType, e.npcLev, e.GunTower) = (type, lev, Obj("GunTower", e.gameObject));
+		(e.Bullet_Npc, e.npcDiePart, e.npcCoin) = (Shot("Bullet_Npc"), Prefab("Ruins"), Shot("Coin"));
+		Add<NpcSeeCollider>("Sight", e.gameObject).thisNpc = e.gameObject;
+		return e;
+	}
 }
