@@ -24,12 +24,11 @@ public class BulletGo : MonoBehaviour , IPointerClickHandler {
 
 		playerV = player.TransformPoint (Vector3.forward * 1.5f);//生成的子弹位置既角色的前方
 
-		Instantiate (bullet, playerV, player.rotation);
+		GameObject shot = Instantiate (bullet, playerV, player.rotation);
 
 		Debug.Log ("player.rotation:" + player.rotation);
 		
-		// The force is applied to the bullet prefab reference, not to the spawned copy.
-		bullet.GetComponent<Rigidbody> ().AddForce (1000, 0, 1000);
+		shot.GetComponent<Rigidbody> ().AddForce (1000, 0, 1000);
 	}
 
 	public void OnPointerClick (PointerEventData eventData)

@@ -197,4 +197,6 @@ public abstract class SceneTest
 		Add<NpcSeeCollider>("Sight", e.gameObject).thisNpc = e.gameObject;
 		return e;
 	}
+
+	protected static int Count(string name) => GameObject.FindGameObjectsWithTag("Untagged").Count(g => g.name == name);
 }
