@@ -191,10 +191,10 @@ public abstract class SceneTest
 	protected static NpcControl Enemy(NpcControl.NpcType type, Vector3 at, NpcControl.NpcLev lev = NpcControl.NpcLev.common)
 	{
 		var e = Add<NpcControl>("Enemy" + type, null, type.ToString());
-		e.transform.position = at;
 		(e.npcType, e.npcLev, e.GunTower) = (type, lev, Obj("GunTower", e.gameObject));
 		(e.Bullet_Npc, e.npcDiePart, e.npcCoin) = (Shot("Bullet_Npc"), Prefab("Ruins"), Shot("Coin"));
 		Add<NpcSeeCollider>("Sight", e.gameObject).thisNpc = e.gameObject;
+		e.transform.position = at;
 		return e;
 	}
 
