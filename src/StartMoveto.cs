@@ -42,7 +42,7 @@ public class StartMoveto : MonoBehaviour {
 				go = false;
 				// -1 stops the counter, so the object does not move again.
 				updateTime = -1;
-			}else if(updateTime >= lastTime*50){
+			}else if(updateTime > lastTime*50){
 				go = false;
 				updateTime = -1;
 			}else{
