@@ -300,5 +300,10 @@ public class HeroEquipTests : SceneTest
 		Assert.Equal(("1025", "4535", "4559"), (Row(12, "TextNum"), Row(0, "TextIndex"), Row(24, "TextIndex")));
 		int[] scores = Enumerable.Range(0, 25).Select(i => int.Parse(Row(i, "TextNum"))).ToArray();
 		Assert.All(Enumerable.Range(1, 24), i => { Assert.True(scores[i - 1] >= scores[i]); Assert.Equal(0, (scores[i - 1] - scores[i]) % 5); });
+		Host.Reset();
+		rank = Add<RankingDate>("Ranking");
+		(rank.indexPlayerText, rank.numPlayerText, rank.OnlyPlayer) = (Label("PlayerRank").transform, Label("PlayerPower").transform, true);
+		Host.Step();
+		Assert.Equal(("500", "4600"), (TextOf("PlayerPower"), TextOf("PlayerRank")));
 	}
 }
