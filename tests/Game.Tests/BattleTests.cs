@@ -307,9 +307,7 @@ public class BattleTests : SceneTest
 	[Fact]
 	public void TheBossBarCountsTenthsOfTheBossesHealth()
 	{
-		var head = Add<NpcHead>("NpcHead");
-		head.hpLine = Enumerable.Range(0, 10).Select(i => Add<Image>("bar" + i).gameObject).ToArray();
-		head.lineNumText = Label("Bars").gameObject;
+		NpcHead head = BossBar();
 		head.init(1000);
 		head.init(500);
 		Assert.Equal(new Vector3(0, 220, 0), head.transform.localPosition);

@@ -152,14 +152,20 @@ public class ControlsTests : SceneTest
 		Assert.Equal((new Vector3(2000, 2000, 0), 0f, 0f), (superGun.transform.localPosition, superGun.transform.localScale.x, GameObject.Find("ImageSuperStar").transform.localScale.x));
 	}
 
+	/// <summary>The hero and its gun button, with the reload bar and ammo panel prefabs.</summary>
+	static FireButton Gun()
+	{
+		Hero();
+		FireButton gun = Button(0, FireButton.ButtonName.gun, 0, 0);
+		(gun.objReset, gun.objBuy) = (Prefab("ResetBar"), Prefab("BuyBulletsPanel"));
+		return gun;
+	}
+
 	[Fact]
 	public void TheGunLoadsAMagazineShootsEverySixStepsAndReloads()
 	{
 		Set(("equipNum_0", 250));
-		Hero();
-		FireButton gun = Button(0, FireButton.ButtonName.gun, 0, 0);
-		gun.objReset = Prefab("ResetBar");
-		gun.objBuy = Prefab("BuyBulletsPanel");
+		FireButton gun = Gun();
 		Host.Step();
 		Assert.Equal("50/200", TextOf("fireNum0"));
 		Host.Press(gun.gameObject);
@@ -171,9 +177,7 @@ public class ControlsTests : SceneTest
 		Assert.Equal("48/200", TextOf("fireNum0"));
 		Host.Reset();
 		Set(("equipNum_0", 102));
-		Hero();
-		gun = Button(0, FireButton.ButtonName.gun, 0, 0);
-		(gun.objReset, gun.objBuy) = (Prefab("ResetBar"), Prefab("BuyBulletsPanel"));
+		gun = Gun();
 		Host.Step();
 		Assert.Equal("2/100", TextOf("fireNum0"));
 		Host.Press(gun.gameObject);
@@ -198,9 +202,7 @@ public class ControlsTests : SceneTest
 	public void UnlimitedAmmoKeepsItsSpares()
 	{
 		Set(("equipNum_0", 100000));
-		Hero();
-		FireButton gun = Button(0, FireButton.ButtonName.gun, 0, 0);
-		gun.objReset = Prefab("ResetBar");
+		FireButton gun = Gun();
 		Host.Step();
 		Assert.Equal("100/无限", TextOf("fireNum0"));
 		Host.Press(gun.gameObject);
@@ -350,9 +352,7 @@ public class ControlsTests : SceneTest
 		Set(("hero_App", 10), ("equipLev_0", 5), ("equipLev_2", 1), ("equipLev_3", 2));
 		Hero();
 		NpcControl boss = Enemy(NpcControl.NpcType.NPC_0, Vector3.zero, NpcControl.NpcLev.boss);
-		var head = Add<NpcHead>("NpcHead");
-		(head.hpLine, head.lineNumText) = (new GameObject[10], Label("Bars").gameObject);
-		for (int i = 0; i < 10; i++) head.hpLine[i] = Add<Image>("bar" + i).gameObject;
+		NpcHead head = BossBar();
 		Host.Step();
 		boss.tag = "seeNpc";
 		Collider target = boss.gameObject.AddComponent<Collider>();
@@ -378,8 +378,8 @@ public class ControlsTests : SceneTest
 		Host.Step();
 		Assert.Null(GameObject.Find("ShotBomb"));
 		PlayerShot(BulletControl.BulletType.Bullet_fire).gameObject.SendMessage("OnTriggerStay", wall);
-		Assert.Equal(new Vector3(3, 3, 3), GameObject.FindGameObjectsWithTag("Untagged").Last(g => g.name == "Blow(Clone)").transform.localScale);
-		BulletControl rocket = PlayerShot(BulletControl.BulletType.Bullet_1);
+		Assert.Equal(new Vector3(3, 3, 3), Clones("Blow(Clone)").Last().transform.localScale);
+		PlayerShot(BulletControl.BulletType.Bullet_1);
 		Host.Step(13);
 		Assert.NotNull(GameObject.Find("ShotBullet_1"));
 		Host.Step();

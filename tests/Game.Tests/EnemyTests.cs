@@ -41,7 +41,7 @@ public class EnemyTests : SceneTest
 		sight.gameObject.SendMessage("OnTriggerEnter", body);
 		Stay(sight, body, 12);
 		Assert.Equal(7.95f, robot.transform.position.z, 4);
-		GameObject[] shots = GameObject.FindGameObjectsWithTag("Untagged").Where(g => g.name == "Bullet_Npc(Clone)").ToArray();
+		GameObject[] shots = Clones("Bullet_Npc(Clone)");
 		Assert.Equal((2, 1.5f, 1f), (shots.Length, shots[0].transform.position.x, shots[1].transform.position.x));
 		Assert.Equal(7f, shots[0].GetComponent<Rigidbody>().velocity.magnitude, 3);
 		hero.transform.position = new Vector3(10, 0, 0);
@@ -70,8 +70,7 @@ public class EnemyTests : SceneTest
 		}
 		Set(("map_Id", 1), ("miss_Id", 3));
 		NpcControl boss = Enemy(NpcControl.NpcType.NPC_5, Vector3.zero, NpcControl.NpcLev.boss);
-		var head = Add<NpcHead>("NpcHead");
-		(head.hpLine, head.lineNumText) = (Enumerable.Range(0, 10).Select(i => Add<Image>("bar" + i).gameObject).ToArray(), Label("Bars").gameObject);
+		NpcHead head = BossBar();
 		Host.Step();
 		boss.DecHP(520);
 		Assert.Equal(("×9", 0.5f), (TextOf("Bars"), head.hpLine[9].GetComponent<Image>().fillAmount));
@@ -94,7 +93,7 @@ public class EnemyTests : SceneTest
 		Near(new Vector3(0, 30, 0), hero.transform.eulerAngles);
 		Transform ruins = GameObject.Find("Ruins(Clone)").transform;
 		Assert.Equal((camp.transform, new Vector3(1.1f, 1.1f, 1.1f), Vector3.zero), (ruins.parent, ruins.localScale, a.transform.localScale));
-		GameObject[] coins = GameObject.FindGameObjectsWithTag("Untagged").Where(g => g.name == "Coin(Clone)").ToArray();
+		GameObject[] coins = Clones("Coin(Clone)");
 		Assert.Equal((8, camp.transform, 10f), (coins.Length, coins[7].transform.parent, coins[7].GetComponent<Rigidbody>().velocity.y));
 		Assert.Equal((1, 1, "NPC_death"), (Get("targer_Num"), Get("achiDate_0"), a.tag));
 		Host.Step(100);
@@ -120,8 +119,7 @@ public class EnemyTests : SceneTest
 			Enemy(NpcControl.NpcType.NPC_0, Vector3.zero).targerIf = true;
 			NpcControl e = Enemy(NpcControl.NpcType.NPC_0, Vector3.zero, lev);
 			e.targerIf = target;
-			var head = Add<NpcHead>("NpcHead");
-			(head.hpLine, head.lineNumText) = (Enumerable.Range(0, 10).Select(i => Add<Image>("bar" + i).gameObject).ToArray(), Label("Bars").gameObject);
+			BossBar();
 			Host.Step();
 			Assert.Equal(miss == 0 ? (target ? 2 : 1) : 0, Get("targer_Num_Need"));
 			e.DecHP(100000);

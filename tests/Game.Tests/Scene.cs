@@ -198,5 +198,14 @@ public abstract class SceneTest
 		return e;
 	}
 
-	protected static int Count(string name) => GameObject.FindGameObjectsWithTag("Untagged").Count(g => g.name == name);
+	protected static GameObject[] Clones(string name) => GameObject.FindGameObjectsWithTag("Untagged").Where(g => g.name == name).ToArray();
+	protected static int Count(string name) => Clones(name).Length;
+
+	/// <summary>The boss bar, NpcHead: ten bar images and the "Bars" count label.</summary>
+	protected static NpcHead BossBar()
+	{
+		var head = Add<NpcHead>("NpcHead");
+		(head.hpLine, head.lineNumText) = (Enumerable.Range(0, 10).Select(i => Add<Image>("bar" + i).gameObject).ToArray(), Label("Bars").gameObject);
+		return head;
+	}
 }
