@@ -109,23 +109,24 @@ public class CreateUIObj : MonoBehaviour,IPointerClickHandler {
 		if(buyIf){//用游戏的别的UI创建方式创建
 			// Buy id 8 becomes 9 for hero 1 and 19 for hero 3. The purchase panel reads the result
 			// from the buyIdKey preference.
-			if(buyId==8){//购买英雄二的超链接
+			int id=buyId;
+			if(id==8){//购买英雄二的超链接
 				heroId=PlayerPrefs.GetInt(heroIdKey,0);
 				if(heroId==1){
-					buyId=9;
+					id=9;
 				}else if(heroId==3){
-					buyId=19;
+					id=19;
 				}
 			}
-			if(buyId>=15&&buyId<=18){//觉醒技能栏
+			if(id>=15&&id<=18){//觉醒技能栏
 				heroId=PlayerPrefs.GetInt(heroIdKey,0);
 				int chooseId=PlayerPrefs.GetInt("chooseSkillId_"+heroId,0);
 				// Skill ids 15 to 18 are recalculated from the hero's chosen skill, so 15 plus
 				// index 0..3.
-				buyId=15+chooseId;
+				id=15+chooseId;
 			}
 			string buyIdKey="buyIdKey";
-			PlayerPrefs.SetInt(buyIdKey,buyId);
+			PlayerPrefs.SetInt(buyIdKey,id);
 			obj=(GameObject)Instantiate(objCreate);
 			// Placed as a sibling of objParent, so it outlives a destroyMe parent.
 			obj.transform.parent=objParent.transform.parent;//创建UI的母体 与 此处的 母体的母体  母体的兄弟关系  尽量按这种创建的共外对外的联系方式

@@ -134,7 +134,6 @@ public class HeroDate : MonoBehaviour
         {
             Destroy(lockIm.gameObject);
         }
-        updateHeroData();
         heroDataNum1 = 0;
         // This is equipment power: for each of the five equipment levels L, add L*L*4+100. With
         // every level at 0 the total is 500. It is computed only here and never refreshed.
@@ -143,6 +142,7 @@ public class HeroDate : MonoBehaviour
             heroDataNum1 += PlayerPrefs.GetInt(equipLevKey[i], 0) * PlayerPrefs.GetInt(equipLevKey[i], 0) * 4 + 100;
         }
         heroData1.GetComponent<Text>().text = "" + heroDataNum1;
+        updateHeroData();
     }
 
     /// <summary>

@@ -53,6 +53,7 @@ public class MissDate : MonoBehaviour {
 	{
 		timeMinute=5;
 		timeSceond=0;
+		timeOk=true;
 		// Always pads with ":0" because the seconds have just been set to 0, giving "5:00".
 		missTimeDate.GetComponent<Text>().text=""+timeMinute+":0"+timeSceond;
 	}

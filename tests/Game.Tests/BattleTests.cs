@@ -204,14 +204,19 @@ public class BattleTests : SceneTest
 	[Fact]
 	public void TheTimerEndsTheGameAtZeroAndRevivingResetsIt()
 	{
+		Set(("diamand_0", 10));
 		var (g, _) = Level(0, 0);
-		MissDate m = MissPanel();
+		HpLine(g);
+		MissPanel();
+		Button(1, FireButton.ButtonName.hp, 0, 0);
 		Host.Step(15000);
 		Assert.Equal(("0:00", 60f), (TextOf("Time"), View(g)));
 		Host.Step(51);
 		Assert.Equal(59f, View(g));
-		m.ReBorn();
+		g.ReBorn();
 		Assert.Equal("5:00", TextOf("Time"));
+		Host.Step(60);
+		Assert.Equal("4:59", TextOf("Time"));
 	}
 
 	[Fact]

@@ -58,6 +58,7 @@ public class HeroEquipTests : SceneTest
 		Assert.Equal((90f, -56.5f), (h.dpLine.sizeDelta.x, h.dpLine.localPosition.x));
 		Assert.Equal((30f, -86.5f), (h.spLine.sizeDelta.x, h.spLine.localPosition.x));
 		Assert.Equal(("1620", "556"), (TextOf("Power"), TextOf("EquipPower")));
+		Assert.Equal(0.2221f, GameObject.Find("PowerLine").GetComponent<Image>().fillAmount, 4);
 		Assert.Null(GameObject.Find("lock_3"));
 		Assert.Equal(new Vector3(0, 1000, 0), h.levFullText.transform.localPosition);
 	}

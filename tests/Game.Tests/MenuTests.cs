@@ -97,13 +97,17 @@ public class MenuTests : SceneTest
 	{
 		CreateUIObj b = Button(0);
 		b.buyIf = true;
-		foreach (var (hero, id, stored) in new[] { (1, 8, 9), (3, 8, 19), (2, 8, 8), (2, 16, 18) })
+		b.buyId = 8;
+		foreach (var (hero, stored) in new[] { (1, 9), (3, 19), (0, 8) })
 		{
-			Set(("hero_Id", hero), ("chooseSkillId_2", 3));
-			b.buyId = id;
+			Set(("hero_Id", hero));
 			Host.Click(b.gameObject);
 			Assert.Equal(stored, Get("buyIdKey"));
 		}
+		Set(("hero_Id", 2), ("chooseSkillId_2", 3));
+		b.buyId = 16;
+		Host.Click(b.gameObject);
+		Assert.Equal(18, Get("buyIdKey"));
 		Assert.Same(GameObject.Find("Canvas").transform, GameObject.Find("Panel(Clone)").transform.parent);
 	}
 
