@@ -52,10 +52,7 @@ public class BattleTests : SceneTest
 		Host.Step(30);
 		Animator a = hero.GetComponent<Animator>();
 		Assert.Equal((30f, true, 5, true, 1), (View(g), a.GetBool("gameOk"), a.GetInteger("index"), hero.gameOkOrOver, Get("gamePauseIf")));
-		Host.Step(89);
-		Assert.NotNull(GameObject.Find("Music"));
-		Host.Step();
-		Assert.Null(GameObject.Find("Music"));
+		GoneAfter("Music", 90);
 		Assert.Equal((1f, 1f, "157"), (Scale("Star2"), Scale("Star3"), TextOf("Gold")));
 		Assert.Equal((157, 0, 3, 1, 1, 1), (Gold, Get("missDate_0_1"), Get("missDate_0_0"), Get("achiDate_6"), Get("achiDate_5"), Get("guideStep")));
 		Assert.Equal((2, 100, 0f), (Get("equipNum_1"), Get("equipNum_0"), Scale("LoseLayer")));

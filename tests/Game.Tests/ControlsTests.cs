@@ -380,10 +380,7 @@ public class ControlsTests : SceneTest
 		PlayerShot(BulletControl.BulletType.Bullet_fire).gameObject.SendMessage("OnTriggerStay", wall);
 		Assert.Equal(new Vector3(3, 3, 3), Clones("Blow(Clone)").Last().transform.localScale);
 		PlayerShot(BulletControl.BulletType.Bullet_1);
-		Host.Step(13);
-		Assert.NotNull(GameObject.Find("ShotBullet_1"));
-		Host.Step();
-		Assert.Null(GameObject.Find("ShotBullet_1"));
+		GoneAfter("ShotBullet_1", 14);
 	}
 
 	[Fact]
@@ -413,10 +410,7 @@ public class ControlsTests : SceneTest
 		Assert.Equal(0.333f, line.fillAmount);
 		Host.Step(66);
 		Assert.Equal(0.999f, line.fillAmount, 4);
-		Host.Step(23);
-		Assert.NotNull(GameObject.Find("ResetBar"));
-		Host.Step();
-		Assert.Null(GameObject.Find("ResetBar"));
+		GoneAfter("ResetBar", 24);
 	}
 
 	[Fact]

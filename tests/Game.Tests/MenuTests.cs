@@ -86,10 +86,7 @@ public class MenuTests : SceneTest
 		Assert.Equal(new Vector3(1, 1, 1), panel.Find("Tab2").localScale);
 		Assert.Equal(new Vector3(0, 1, 1), panel.Find("Tab0").localScale);
 		Assert.Equal(new Vector3(160, 0, 0), panel.Find("Frame").localPosition);
-		Host.Step(99);
-		Assert.NotNull(GameObject.Find("Parent"));
-		Host.Step();
-		Assert.Null(GameObject.Find("Parent"));
+		GoneAfter("Parent", 100);
 	}
 
 	[Fact]
@@ -282,10 +279,7 @@ public class MenuTests : SceneTest
 		Guide g = Overlay(0);
 		Host.Step();
 		Assert.Equal(new Vector3(0, 0, 1), g.transform.localScale);
-		Host.Step(48);
-		Assert.NotNull(GameObject.Find("Guide"));
-		Host.Step();
-		Assert.Null(GameObject.Find("Guide"));
+		GoneAfter("Guide", 49);
 	}
 
 	[Fact]

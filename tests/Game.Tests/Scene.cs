@@ -37,6 +37,15 @@ public abstract class SceneTest
 	protected static string TextOf(string name) => GameObject.Find(name).GetComponent<Text>().text;
 	protected static string[] Calls(string method) => Host.AndroidCalls.Where(c => c.method == method).Select(c => string.Join(",", c.args)).ToArray();
 
+	/// <summary>Steps until the named object is removed: it is still there one step before.</summary>
+	protected static void GoneAfter(string name, int steps)
+	{
+		Host.Step(steps - 1);
+		Assert.NotNull(GameObject.Find(name));
+		Host.Step();
+		Assert.Null(GameObject.Find(name));
+	}
+
 	protected static Text Label(string name, GameObject parent = null) => Add<Text>(name, parent);
 	static RectTransform Rect(string name, GameObject parent) => (RectTransform)Obj(name, parent).transform;
 	static GameObject[] Offers(string name) => new[] { 0, 1, 2, 3 }.Select(i => Prefab(name + i, "Board")).ToArray();
