@@ -43,6 +43,7 @@ public class CrossMove : MonoBehaviour {
 	// Update is called once per frame
 	void FixedUpdate () {
 		if (!GuideIf) {
+			bool fingerOn = false;
 			for (int i = 0; i < Input.touchCount; i++) {
 				Touch touch = Input.GetTouch (i);
 				switch (touch.phase) {
@@ -99,7 +100,16 @@ public class CrossMove : MonoBehaviour {
 					}
 					break;
 				}
-				
+				fingerOn |= touch.fingerId == downIngFingerId;
+			}
+			// A finger can lift in a frame with no physics step, so its Ended phase is never seen
+			// here: a finger that is gone lets go of the knob as Ended does.
+			if (downIng && !fingerOn) {
+				moveIng = false;
+				playerControl.SetAnimaterRun (false);
+				downIng = false;
+				transform.localPosition = new Vector3 (0, 0, 0);
+				crossKuang.localPosition = new Vector3 (-490, -210, 0f);
 			}
 			// Movement stops while time runs slow or paused.
 			if (moveIng && Time.timeScale > 0.9f) {

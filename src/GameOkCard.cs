@@ -43,7 +43,7 @@ public class GameOkCard : MonoBehaviour {
 			getId = i;
 			box[i].GetComponent<Image>().sprite = imBox2;
 			step = 1;
-			Give(i);
+			Give(cardId[i]);
 			tipsText.transform.localScale = new Vector3(0f, 0f, 1f);
 		}
 	}
@@ -61,7 +61,7 @@ public class GameOkCard : MonoBehaviour {
 				for(int i = 0; i < 5; i ++){
 					boxGet[i].transform.localScale = new Vector3(1f, 1f, 1f);
 					if(getId != i){
-						Give(i);
+						Give(cardId[i]);
 					}
 				}
 				

@@ -153,13 +153,15 @@ public class BattleTests : SceneTest
 		(c.cards, c.boxIn, c.boxGet) = (Row("card"), Row("in"), Row("got"));
 		c.box = Enumerable.Range(0, 5).Select(i => Add<Image>("box" + i).gameObject).ToArray();
 		(c.imBox2, c.buttonPane, c.tipsText, c.objCreateBuyDia, c.objParent) = (new Sprite(), Obj("Buttons"), Obj("Tips"), Prefab("BuyDia", "Board"), Obj("Canvas"));
+		Random.InitState(5);
 		Host.Step();
 		float[][] places = { new[] { -180f, 45 }, new[] { 0f, 45 }, new[] { 180f, 45 }, new[] { 90f, -65 }, new[] { -90f, -65 } };
 		int[] order = places.Select(p => System.Array.FindIndex(c.cards, k => k.transform.localPosition == new Vector3(p[0], p[1], 0))).ToArray();
 		Assert.Single(Enumerable.Range(1, 4).Select(i => (order[i] - order[i - 1] + 5) % 5).Distinct(), d => d == 1 || d == 4);
+		Assert.Equal(new[] { 3, 4, 0, 1, 2 }, order);
 		Assert.All(c.boxIn.Concat(c.boxGet), b => Assert.Equal(0f, b.transform.localScale.x));
 		c.TouchOne(2);
-		Assert.Equal((3, c.imBox2, 0f), (Get("equipNum_1"), c.box[2].GetComponent<Image>().sprite, c.tipsText.transform.localScale.x));
+		Assert.Equal((300, 0, c.imBox2, 0f), (Gold, Get("equipNum_1"), c.box[2].GetComponent<Image>().sprite, c.tipsText.transform.localScale.x));
 		Host.Step(49);
 		Assert.Equal(0f, c.boxIn[2].transform.localScale.x);
 		Host.Step();

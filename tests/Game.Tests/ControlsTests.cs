@@ -39,6 +39,14 @@ public class ControlsTests : SceneTest
 		Host.SetTouches(Finger(0, 450, 100, TouchPhase.Ended));
 		Host.Step();
 		Assert.Equal(new Vector3(-490, -210, 0), kuang.transform.localPosition);
+		Host.SetTouches(Finger(0, -480, -210));
+		Host.Step();
+		Host.SetTouches(Finger(0, -480, -10, TouchPhase.Moved));
+		Host.Step();
+		Vector3 at = hero.transform.position;
+		Host.SetTouches();
+		Host.Step(2);
+		Assert.Equal((at, false, new Vector3(-490, -210, 0)), (hero.transform.position, hero.GetComponent<Animator>().GetBool("run"), kuang.transform.localPosition));
 		stick.SetGuideIf(true);
 		Host.SetTouches(Finger(0, -480, -210));
 		Host.Step();
