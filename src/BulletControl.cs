@@ -21,6 +21,7 @@ public class BulletControl : MonoBehaviour {
     public GameObject blowPart2;//手雷爆炸特效
 
     private int timeUpdate;
+    private bool hit;
 
     // Use this for initialization
     void Start () {
@@ -49,10 +50,14 @@ public class BulletControl : MonoBehaviour {
 
     /// <summary>
     /// OnTriggerStay can fire more than once before Destroy takes effect at the end of the frame,
-    /// so one hit may apply damage more than once.
+    /// so a shot that has hit ignores later contacts and applies its damage once.
     /// </summary>
     void OnTriggerStay(Collider other)
     {
+        if (hit)
+        {
+            return;
+        }
         if (other.CompareTag(GroundTag))
         {
             switch(bulletType){
@@ -76,6 +81,7 @@ public class BulletControl : MonoBehaviour {
 
             var blash = Instantiate(blowPart, transform.position, transform.rotation);
             Destroy(blash, 2.0f);
+            hit = true;
             GameObject obj1 = gameObject;
             Destroy(obj1);
         }
@@ -117,6 +123,7 @@ public class BulletControl : MonoBehaviour {
             var blash = Instantiate(blowPart, transform.position, transform.rotation);
             Destroy(blash, 2.0f);
 
+            hit = true;
             GameObject obj1 = gameObject;
             Destroy(obj1);
         }
@@ -147,6 +154,7 @@ public class BulletControl : MonoBehaviour {
 				blash.transform.localScale = new Vector3(3, 3, 3);
 				break;
 			}
+            hit = true;
             GameObject obj1 = gameObject;
             Destroy(obj1);
         }

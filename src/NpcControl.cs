@@ -216,7 +216,7 @@ public class NpcControl : MonoBehaviour {
 				case NpcType.NPC_6:
 					GunTower.transform.rotation = Quaternion.RotateTowards(GunTower.transform.rotation,Quaternion.LookRotation(player.transform.position-GunTower.transform.position),turnGunSp);
 					eulerAnglesY = GunTower.transform.rotation.eulerAngles.y - Quaternion.LookRotation(player.transform.position-GunTower.transform.position).eulerAngles.y;
-					if(Mathf.Abs(eulerAnglesY)<5)
+					if(Mathf.Abs(eulerAnglesY)<5||Mathf.Abs(eulerAnglesY)>355)
 					{
 						fireing = true;
 					}
@@ -315,7 +315,7 @@ public class NpcControl : MonoBehaviour {
 			for(int dir = 0;dir<8;dir++)
 			{
 				Vector3 pos = transform.position;
-				coinPos = new Vector3(pos.x+Mathf.Cos(dir*45)*2,transform.position.y+1,transform.position.z+Mathf.Sin(dir*45)*2);
+				coinPos = new Vector3(pos.x+Mathf.Cos(dir*45*Mathf.Deg2Rad)*2,transform.position.y+1,transform.position.z+Mathf.Sin(dir*45*Mathf.Deg2Rad)*2);
 				buttonQ = Quaternion.LookRotation(Vector3.forward);
 				Vector3 coinForce = new Vector3(((int)(Random.value*2)*2-1)*(Random.value+1),10,((int)(Random.value*2)*2-1)*(Random.value+1));
 				coin = (GameObject)Instantiate(npcCoin,coinPos,buttonQ);

@@ -257,11 +257,11 @@ public class PlayerControl : MonoBehaviour {
 					Quaternion quaternionTemp = superTankGunTower.transform.rotation;
 					Vector3 vectors3 = quaternionTemp.eulerAngles; 
 					// Euler y values lie in 0..360, so two headings across north (e.g. 350 and 10)
-					// give 340 and the turret will not track them.
+					// give 340, which is also within 60 degrees.
 					ff=vectors3.y-Quaternion.LookRotation (runForward).eulerAngles.y;
 					
 					// The turret only follows targets within 60 degrees of its current heading.
-					if(Mathf.Abs(ff)<60){
+					if(Mathf.Abs(ff)<60||Mathf.Abs(ff)>300){
 						superTankGunTower.transform.rotation=Quaternion.RotateTowards (
 							superTankGunTower.transform.rotation,
 							Quaternion.LookRotation (runForward),
@@ -446,6 +446,7 @@ public class PlayerControl : MonoBehaviour {
 	/// Rocket from the turret: silenced, gravity on, and 1.8 times the normal rocket impulse.
 	/// </summary>
 	public void SuperFire(){
+		if (!gameOkOrOver) {
 			playerV = superTankGunTower.transform.TransformPoint(new Vector3(0f,0.072f,0.04f));
 			var Rocket = Instantiate (BigBullet, playerV,superTankGunTower.transform.rotation);
 
@@ -459,5 +460,6 @@ public class PlayerControl : MonoBehaviour {
 
 			
 			Destroy (blow_2, 0.25f);
+		}
 	}
 }

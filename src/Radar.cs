@@ -33,6 +33,8 @@ public class Radar : MonoBehaviour {
 		for (int i = 0; i < 7; i++) {
 			npcs[i] = GameObject.FindGameObjectsWithTag("NPC_" + i);
 			npcArraysLength[i] = npcs[i].Length;
+			npcAllType[i] = new int[npcArraysLength[i]];
+			signs[i] = new GameObject[npcArraysLength[i]];
 		}
 		for (int i = 0; i < 7; i++) {
 			npcAllNum += npcArraysLength[i];
@@ -46,6 +48,8 @@ public class Radar : MonoBehaviour {
 		if(missId == 2){
 			props = GameObject.FindGameObjectsWithTag("Prop_" + (mapId % 3 + 1));
 			propArraysLength = props.Length;
+			propAllType = new int[propArraysLength];
+			propSigns = new GameObject[propArraysLength];
 			for (int i = 0; i < propArraysLength; i++){
 				propAllType[i] = 1;
 			}

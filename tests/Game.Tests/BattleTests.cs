@@ -279,6 +279,7 @@ public class BattleTests : SceneTest
 		hero.transform.position = new Vector3(10, 0, 10);
 		hero.transform.eulerAngles = new Vector3(0, 30, 0);
 		NpcControl tank = Enemy(NpcControl.NpcType.NPC_0, new Vector3(15, 0, 20)), bot = Enemy(NpcControl.NpcType.NPC_6, new Vector3(0, 0, 4));
+		for (int i = 0; i < 20; i++) Enemy(NpcControl.NpcType.NPC_6, new Vector3(0, 0, 4));
 		var crate = Add<PropControl>("Crate", null, "Prop_1");
 		crate.transform.position = new Vector3(10, 0, 0);
 		GameObject sign = Obj("Sign");
@@ -294,18 +295,18 @@ public class BattleTests : SceneTest
 		Host.Step(29);
 		Assert.Empty(Signs());
 		Host.Step(11);
-		Assert.Equal((3, false, Color.green), (Signs().Length, Shown(2), Signs()[2].GetComponent<Image>().color));
+		Assert.Equal((23, false, Color.green), (Signs().Length, Shown(22), Signs()[22].GetComponent<Image>().color));
 		Assert.Equal(Color.red, Signs()[0].ring.GetComponent<Image>().color);
 		Host.Step(5);
-		Assert.Equal((true, true, false), (Shown(0), Signs()[2].ring.GetComponent<UiZoomIn>().goIf, Signs()[0].ring.GetComponent<UiZoomIn>().goIf));
+		Assert.Equal((true, true, false), (Shown(0), Signs()[22].ring.GetComponent<UiZoomIn>().goIf, Signs()[0].ring.GetComponent<UiZoomIn>().goIf));
 		Host.Step(2);
-		Assert.Equal((new Vector3(5, 10, 0), new Vector3(-10, -6, 0), new Vector3(0, -10, 0)), (Signs()[0].transform.localPosition, Signs()[1].transform.localPosition, Signs()[2].transform.localPosition));
+		Assert.Equal((new Vector3(5, 10, 0), new Vector3(-10, -6, 0), new Vector3(-10, -6, 0), new Vector3(0, -10, 0)), (Signs()[0].transform.localPosition, Signs()[1].transform.localPosition, Signs()[21].transform.localPosition, Signs()[22].transform.localPosition));
 		Near(new Vector3(0, 0, 330), radar.playerSign.transform.eulerAngles);
 		tank.SetRun(true);
 		crate.DecHp();
 		bot.DecHP(100000);
 		Host.Step(50);
-		Assert.Equal((true, false, false), (Signs()[0].ring.GetComponent<UiZoomIn>().goIf, Shown(1), Shown(2)));
+		Assert.Equal((true, false, false), (Signs()[0].ring.GetComponent<UiZoomIn>().goIf, Shown(1), Shown(22)));
 	}
 
 	[Fact]

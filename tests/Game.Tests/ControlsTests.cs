@@ -158,6 +158,11 @@ public class ControlsTests : SceneTest
 		Host.Step();
 		Assert.Equal((false, -2f, new Vector3(490, -210, 0)), (hero.superTank.activeSelf, hero.heroCamera.GetComponent<Camera>().depth, GameObject.Find("FirePanel").transform.localPosition));
 		Assert.Equal((new Vector3(2000, 2000, 0), 0f, 0f), (superGun.transform.localPosition, superGun.transform.localScale.x, GameObject.Find("ImageSuperStar").transform.localScale.x));
+		hero.setSuperMode(true);
+		hero.SetSee(true);
+		hero.superTankGunTower.transform.eulerAngles = new Vector3(0, 350, 0);
+		hero.SetPlayerSeeingRotate(new Vector3(0.1736f, 0, 0.9848f));
+		Near(new Vector3(0, 351, 0), hero.superTankGunTower.transform.eulerAngles);
 	}
 
 	/// <summary>The hero and its gun button, with the reload bar and ammo panel prefabs.</summary>
@@ -369,7 +374,9 @@ public class ControlsTests : SceneTest
 		var types = new[] { BulletControl.BulletType.Bullet_0, BulletControl.BulletType.Bomb, BulletControl.BulletType.Bullet_1, BulletControl.BulletType.Bullet_fire };
 		for (int i = 0; i < 4; i++)
 		{
-			PlayerShot(types[i]).gameObject.SendMessage("OnTriggerStay", target);
+			GameObject shot = PlayerShot(types[i]).gameObject;
+			shot.SendMessage("OnTriggerStay", target);
+			shot.SendMessage("OnTriggerStay", target);
 			Assert.Equal(expected[i].Item2, Fill(expected[i].Item1), 3);
 		}
 		Host.Step();
