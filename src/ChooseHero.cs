@@ -56,6 +56,7 @@ public class ChooseHero : MonoBehaviour {
 	
 	void FixedUpdate () {
 		timeUpdate++;//动画调用
+		bool fingerOn=false;
 		for(int i = 0; i <Input.touchCount; ++i) {
 			Touch touch = Input.GetTouch(i);  
 			switch (touch.phase) {
@@ -89,6 +90,11 @@ public class ChooseHero : MonoBehaviour {
 				}
 				break;
 			}
+			fingerOn|=touch.fingerId==downIngFingerId;
+		}
+		// A finger can lift in a frame with no physics step, so a finger that is gone ends the drag.
+		if(!fingerOn){
+			downIng=false;
 		}
 		// Idle spin of 1 degree per fixed tick, added on top of any drag.
 		heroV [heroId].eulerAngles=new Vector3 (heroV [heroId].eulerAngles.x,heroV [heroId].eulerAngles.y+1,heroV [heroId].eulerAngles.z);

@@ -142,6 +142,7 @@ public class CreateUIObj : MonoBehaviour,IPointerClickHandler {
 			// child named "Board".
 			board.localScale=new Vector3(0,0,1);
 			timeUpdate=0;//动画系统
+			s=0;
 			if(rihoIf){//设置礼包
 				obj.GetComponent<ChooseNotic>().chooseNotic(rihoId);
 			}

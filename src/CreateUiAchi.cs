@@ -31,11 +31,11 @@ public class CreateUiAchi : MonoBehaviour, IPointerClickHandler
     // Use this for initialization
     void Start()
     {
-        // Only the day of the year is compared, so a day number lower than the stored one (a new
-        // year) counts as the same day.
+        // Only the day of the year is kept, so any other day number than the stored one (a lower
+        // one in a new year) counts as a new day.
         lastDay = PlayerPrefs.GetInt(achiDayLastKey, 0);
         int day = System.DateTime.Now.DayOfYear;
-        if (day > lastDay)
+        if (day != lastDay)
         {
             // The arrays are still all zero at this point, so the first four levels and counters
             // are stored as 0 for the new day.

@@ -28,9 +28,9 @@ public class CreateUiSign : MonoBehaviour, IPointerClickHandler
         signIf = PlayerPrefs.GetInt(signIfKey, 0);
         signDayLast = PlayerPrefs.GetInt(signDayLastKey, 0);
         int day = System.DateTime.Now.DayOfYear;
-        // Shows automatically only after the guide step is past 0 and the day of the year is later
-        // than the last sign-in day.
-        if (PlayerPrefs.GetInt(guideStepKey, 0) > 0 && day > signDayLast)
+        // Shows automatically only after the guide step is past 0 and the day of the year is not
+        // the last sign-in day, which may lie late in the year before.
+        if (PlayerPrefs.GetInt(guideStepKey, 0) > 0 && day != signDayLast)
         {
             // Marks today as not yet signed in before the popup opens.
             signIf = 0;
@@ -72,5 +72,6 @@ public class CreateUiSign : MonoBehaviour, IPointerClickHandler
         board = obj.transform.Find("Board");
         board.transform.localScale = new Vector3(0, 0, 1);
         timeUpdate = 0;
+        s = 0;
     }
 }

@@ -47,7 +47,7 @@ public class GetSign : MonoBehaviour, IPointerClickHandler
     {
         signDayLast = PlayerPrefs.GetInt(signDayLastKey, 0);
         int day = System.DateTime.Now.DayOfYear;
-        if (day > signDayLast)
+        if (day != signDayLast)
         {
             signIf = 0;
             PlayerPrefs.SetInt(signIfKey, signIf);

@@ -53,10 +53,10 @@ public class ImUE : MonoBehaviour {
 			// With timeA=30 the scale grows for 30 steps and shrinks for 30, each step 0.005, so
 			// it peaks near 1.15.
 			if(myTime%(timeA*2)<timeA){
-				transform.localScale=new Vector3(1+myTime%(60)*0.005f,1+myTime%(60)*0.005f,1);	
+				transform.localScale=new Vector3(1+myTime%(timeA*2)*0.005f,1+myTime%(timeA*2)*0.005f,1);	
 			}
 			else{
-				transform.localScale=new Vector3(1+(60-myTime%(60))*0.005f,1+(60-myTime%(60))*0.005f,1);	
+				transform.localScale=new Vector3(1+(timeA*2-myTime%(timeA*2))*0.005f,1+(timeA*2-myTime%(timeA*2))*0.005f,1);	
 			}
 			break;
 		  case UE_ID.ratate_r:

@@ -32,7 +32,7 @@ public class LayerToLayer : MonoBehaviour, IPointerClickHandler{
 		
 		if(go){
 			outLayer.rotation=Quaternion.RotateTowards(outLayer.rotation,Quaternion.LookRotation(Vector3.left),6);	
-			inLayer.rotation=Quaternion.RotateTowards(inLayer.rotation,Quaternion.LookRotation(Vector3.zero),6);
+			inLayer.rotation=Quaternion.RotateTowards(inLayer.rotation,Quaternion.identity,6);
 			// Exact equality on Euler angles ends the animation only once the rotation lands
 			// precisely on zero.
 			if(inLayer.rotation.eulerAngles==Vector3.zero){

@@ -60,9 +60,9 @@ public class LoadRes : MonoBehaviour {
 			gameObject.GetComponent<Image>().sprite=missNameSprite[missId];
 			break;
 		case ResType.map_star:
-			// Score 0 hides all three stars; 1 greys stars 2 and 3; 2 greys star 3; 3 or more
-			// leaves all lit.
-			if((PlayerPrefs.GetInt(missDateKey[mapId][missId],0)==0)){
+			// Score 0 (unplayed) or -1 (locked) hides all three stars; 1 greys stars 2 and 3; 2
+			// greys star 3; 3 or more leaves all lit.
+			if((PlayerPrefs.GetInt(missDateKey[mapId][missId],0)<=0)){
 				mapStar[0].GetComponent<RawImage>().color=new Color(1, 1, 1, 0);
 				mapStar[1].GetComponent<RawImage>().color=new Color(1, 1, 1, 0);
 				mapStar[2].GetComponent<RawImage>().color=new Color(1, 1, 1, 0);

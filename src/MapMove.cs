@@ -39,6 +39,10 @@ public class MapMove : MonoBehaviour, IPointerClickHandler{
 	/// Fixeds the update.
 	/// </summary>
 	void FixedUpdate () {
+		// The other arrow has since changed the saved map, so its slide takes over from this one.
+		if(mapId!=PlayerPrefs.GetInt(mapIdKey,0)){
+			go=false;
+		}
 		if(go){
 			if(xNow>xTarger){
 				xNow-=moveSp;

@@ -52,7 +52,7 @@ public class OpenLayer : MonoBehaviour {
 						gos[i]=false;
 						if(timePauseNeed){
 							// Only panel 0 freezes time; others just pause the camera.
-							if(layerId==0){
+							if(i==0){
 								Time.timeScale=0;
 							}
 							cameraMove.setPause(true);
@@ -99,6 +99,7 @@ public class OpenLayer : MonoBehaviour {
 	public void CloseLayerById(int i){
 		// Closing any panel restores time to normal even if another panel is still open.
 		openLayers[i].localScale=new Vector3(0,0,1);
+		gos[i]=false;
 		if(timePauseNeed){
 			cameraMove.setPause(false);
 		}

@@ -28,11 +28,12 @@ public class SmallBigLoop : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Resets scale and step size but not the counter or direction, so the cycle goes on from where
-	/// it was.
+	/// Resets scale, step size, counter and direction, so the cycle starts again growing from small.
 	/// </summary>
 	public void reStart(){
 		this.transform.localScale = new Vector3(smallNum,smallNum,1);
+		timeUpdate = 0;
+		smallOrBig = false;
 		speed = (bigNum-smallNum)/(loopTime*25);
 		timeC = (int)(loopTime * 25);
 		Debug.Log("speed " + speed);

@@ -104,9 +104,12 @@ public class UpdateNum : MonoBehaviour {
 				// The time is turned into seconds; day 2 at 01:00:30 gives 2*86400+3600+30 =
 				// 176430.
 				timeSecondOfYear = time[0] * 24*60*60 + time[1] * 60*60 + time[2] * 60 + time[3];
-				// Since only the day of the year is kept, a new year makes the difference negative
-				// and nothing refills.
 				nowSecondOfYear = System.DateTime.Now.DayOfYear * 24*60*60 + System.DateTime.Now.Hour * 60*60 + System.DateTime.Now.Minute * 60 + System.DateTime.Now.Second;
+				// Only the day of the year is kept, so a start time later than now lies in the year
+				// before: the days of that year are added to now.
+				if(nowSecondOfYear < timeSecondOfYear){
+					nowSecondOfYear += System.DateTime.Now.AddDays(-System.DateTime.Now.DayOfYear).DayOfYear * 24*60*60;
+				}
 
 				Debug.Log("时间差 " + (nowSecondOfYear - timeSecondOfYear) );
 				// One food point per 300 seconds; 700 seconds gives 2 points, and the leftover 100

@@ -40,6 +40,11 @@ public class MapTests : SceneTest
 		Host.Click(left.gameObject);
 		Host.Step(40);
 		Assert.Equal((1, -1280f), (Get("map_Id"), left.mapsPanel.transform.localPosition.x));
+		Host.Click(right.gameObject);
+		Host.Step(3);
+		Host.Click(left.gameObject);
+		Host.Step(20);
+		Assert.Equal((1, -1280f), (Get("map_Id"), left.mapsPanel.transform.localPosition.x));
 		Host.Reset();
 		Set(("mapCan", 9));
 		right = Arrow("Right", MapMove.Forword.right);
@@ -70,7 +75,7 @@ public class MapTests : SceneTest
 		Image Sprite(LoadRes r) => r.GetComponent<Image>();
 		LoadRes mark = Res("Mark1", LoadRes.ResType.mark_1, 1), open = Res("Mark2", LoadRes.ResType.mark_2, 2);
 		LoadRes head = Res("Head", LoadRes.ResType.hero_head, 0), name = Res("Name", LoadRes.ResType.miss_name, 0);
-		LoadRes[] stars = { Res("Star0", LoadRes.ResType.map_star, 0), Res("Star1", LoadRes.ResType.map_star, 1), Res("Star2", LoadRes.ResType.map_star, 2) };
+		LoadRes[] stars = { Res("Star0", LoadRes.ResType.map_star, 0), Res("Star1", LoadRes.ResType.map_star, 1), Res("Star2", LoadRes.ResType.map_star, 2), Res("Star3", LoadRes.ResType.map_star, 3) };
 		Host.Step();
 		Assert.Equal((1f, 0f), (view.miss[2].localScale.x, view.miss[3].localScale.x));
 		Assert.Equal((cleared, null, heroHead, missName), (Sprite(mark).sprite, Sprite(open).sprite, Sprite(head).sprite, Sprite(name).sprite));
@@ -79,6 +84,7 @@ public class MapTests : SceneTest
 		Assert.Equal((1f, 1f, 1f), (Red(stars[0], 0), Red(stars[0], 1), Red(stars[0], 2)));
 		Assert.Equal((1f, 0.33f, 0.33f), (Red(stars[1], 0), Red(stars[1], 1), Red(stars[1], 2)));
 		Assert.Equal((0f, 0f, 0f), (Alpha(stars[2], 0), Alpha(stars[2], 1), Alpha(stars[2], 2)));
+		Assert.Equal((0f, 0f, 0f), (Alpha(stars[3], 0), Alpha(stars[3], 1), Alpha(stars[3], 2)));
 	}
 
 	[Fact]

@@ -228,6 +228,13 @@ public class MenuTests : SceneTest
 		Host.Step(250);
 		Assert.InRange(StoredStart, SecondOfYear(DateTime.Now) - 2, SecondOfYear(DateTime.Now));
 		Assert.Equal("60/60", food.text);
+		Host.Reset();
+		// Started on a later day of the year: last year.
+		Set(("food", 10), ("foodMax", 60));
+		StoreStart(DateTime.Now.AddDays(1).AddYears(-1));
+		Counter(UpdateNum.Type.food);
+		Host.Step();
+		Assert.Equal(60, Get("food"));
 	}
 
 	[Fact]

@@ -313,7 +313,8 @@ public class ShopTests : SceneTest
 	[Fact]
 	public void TheAchievementButtonOpensThePopupAndResetsTheDailyOnesOnANewDay()
 	{
-		Set(("achiDayLast", DateTime.Now.DayOfYear - 1), ("achiLev_0", 3), ("achiDate_3", 50), ("achiDate_4", 7));
+		// Last counted on a later day of the year: last year.
+		Set(("achiDayLast", DateTime.Now.DayOfYear + 1), ("achiLev_0", 3), ("achiDate_3", 50), ("achiDate_4", 7));
 		CreateUiAchi b = AchievementButton();
 		Host.Step();
 		Assert.Equal((0, 0, 7, DateTime.Now.DayOfYear), (Get("achiLev_0"), Get("achiDate_3"), Get("achiDate_4"), Get("achiDayLast")));
@@ -341,7 +342,8 @@ public class ShopTests : SceneTest
 	[Fact]
 	public void TheSignInPopupOpensByItselfOnANewDayOrOnClick()
 	{
-		Set(("guideStep", 1), ("signDayLast", DateTime.Now.DayOfYear - 1), ("signIf", 1));
+		// Signed in on a later day of the year: last year.
+		Set(("guideStep", 1), ("signDayLast", DateTime.Now.DayOfYear + 1), ("signIf", 1));
 		var sign = Add<CreateUiSign>("Sign");
 		(sign.objCreate, sign.objParent) = (Prefab("SignPanel", "Board"), Obj("Canvas"));
 		Host.Step();
@@ -391,7 +393,8 @@ public class ShopTests : SceneTest
 		Host.Step();
 		Assert.Equal((0, 5), (Gold, Get("daysSign")));
 		Assert.Null(GameObject.Find("SignPanel"));
-		Set(("daysSign", 15), ("signDayLast", today - 1));
+		// Signed in on a later day of the year: last year.
+		Set(("daysSign", 15), ("signDayLast", today + 1));
 		sign = SignPanel();
 		Host.Step();
 		Host.Click(sign.gameObject);
