@@ -6,7 +6,6 @@ public class BulletGo : MonoBehaviour , IPointerClickHandler {
 	public Transform player;
 	
 	private Vector3 playerV;
-	private Quaternion playerQ;
 	// Use this for initialization
 	void Start () {
 		Debug.Log("BulletGo");

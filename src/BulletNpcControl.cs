@@ -7,7 +7,6 @@ public class BulletNpcControl : MonoBehaviour {
 	public enum BulletType { Bullet_Npc_1,Bullet_Npc_3,Bullet_Npc_4,Bullet_Npc_5,Bullet_Npc_6}
 	public BulletType bulletType;
 	
-	private RectTransform hpLine;
 	private HpLineScript hpLineScript;
 	private int ap;
 	private int mapId;

@@ -3,7 +3,6 @@ using UnityEngine.EventSystems;
 
 public class CreateUIObj : MonoBehaviour,IPointerClickHandler {
 	private int heroId;//英雄ID
-	private string sceneName;//场景名字
 	private string heroIdKey="hero_Id";//玩家选择的英雄的 key
 	private string[] heroOpenKey = { "heroOpen_0", "heroOpen_1", "heroOpen_2", "heroOpen_3" };//英雄解锁的 key
 	private string foodKey="food";//food的 key

@@ -10,7 +10,6 @@ public class CrossMove : MonoBehaviour {
 	private PlayerControl playerControl;
 	
 	private Vector3 runForward;
-	private float[] screenA;
 	private bool downIng;
 	private bool moveIng;
 	private int downIngFingerId;

@@ -82,9 +82,6 @@ public class GetSign : MonoBehaviour, IPointerClickHandler
         }
 
         signOk = PlayerPrefs.GetInt(signOkKey, 0);
-        if (signOk == 0)
-        {
-        }
     }
 
     void GiveThing(int i)

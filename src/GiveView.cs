@@ -25,7 +25,6 @@ public class GiveView : MonoBehaviour {
 		new string[]{"首次充值任意金额，获得超值礼包", ""}
 	}; 
 	private int timeUpdate = -1;
-	private int timeUpdateOver;
 	void Awake () {
 		board = transform.Find ("Board");
 		board.localScale = new Vector3(0f, 0f, 1f);
@@ -79,12 +78,6 @@ public class GiveView : MonoBehaviour {
 			if(timeUpdate == 6){
 				timeUpdate = -1;
 				s = 0f;
-			}
-		}
-		
-		if (ToastIf) {
-			timeUpdateOver ++;
-			if(timeUpdateOver >= 50){
 			}
 		}
 	}

@@ -11,7 +11,6 @@ public class PlayerTouchCollider : MonoBehaviour {
 	GameObject[] fireButton=new GameObject[3];
 
 
-	private int getBoxNumNeed;
 	private int getBoxNum;
 
 
@@ -22,11 +21,6 @@ public class PlayerTouchCollider : MonoBehaviour {
 	private string getBoxNumKey="getBox_Num_";
 	private string mapIdKey="map_Id";
 	private string missIdKey="miss_Id";
-	
-	string goldKey0 = "gold_0";
-	
-	
-	string goldKey1 = "gold_1";
 
 	string gameCoinKey="gameCoin";
 

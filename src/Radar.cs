@@ -3,7 +3,6 @@ using UnityEngine.UI;
 
 public class Radar : MonoBehaviour {
 	public GameObject radarParent, npcSign, playerSign;
-	private GameObject[] npc_0,npc_1,npc_2,npc_3,npc_4,npc_5,npc_6;
 	private GameObject[][] npcs = new GameObject[][] {new GameObject[20],new GameObject[20],new GameObject[20],new GameObject[20],new GameObject[20],new GameObject[20],new GameObject[20]};
 	private GameObject player;
 	private int[] npcArraysLength = new int[7];

@@ -13,7 +13,6 @@ public class SimTypeHave : MonoBehaviour {
 		simType = PlayerPrefs.GetInt(simTypeKey,0);
 		if(simType != 0){
 			this.transform.localScale = new Vector3(0,0,0);
-		}else{
 		}
 	}
 	
