@@ -128,7 +128,7 @@ public class BulletControl : MonoBehaviour {
             Destroy(obj1);
         }
         else if (other.CompareTag(FangZiTag) ||
-             (other.transform.root).tag == FangZiTag)
+             other.transform.root.tag == FangZiTag)
         {
             var blash = Instantiate(blowPart, transform.position, transform.rotation);
             Destroy(blash, 2.0f);

@@ -101,7 +101,7 @@ public class BulletNpcControl : MonoBehaviour {
 			GameObject obj = gameObject;
 			Destroy (obj);
 		} else if (other.CompareTag (FangZiTag) ||
-			(other.transform.root).tag == FangZiTag) {
+			other.transform.root.tag == FangZiTag) {
 			Debug.Log ("NPC子弹打到房子");
 			var blash = Instantiate (blowPart, transform.position, transform.rotation);
 			Destroy (blash, 2.0f);

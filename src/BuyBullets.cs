@@ -42,7 +42,7 @@ public class BuyBullets : MonoBehaviour,IPointerClickHandler {
 				Destroy(destroyObj);
 			}else{
 				//金币不足
-				GameObject obj=(GameObject)Instantiate(objCreateBuyGold);
+				GameObject obj=Instantiate(objCreateBuyGold);
 				// The warning is parented under objParent and reset to its centre at unit scale.
 				// "Board" is forced to full size because prefabs of this kind start it at zero for
 				// their own scale-in.
@@ -65,7 +65,7 @@ public class BuyBullets : MonoBehaviour,IPointerClickHandler {
 				Destroy(destroyObj);
 			}else{
 				//钻石不足
-				GameObject obj=(GameObject)Instantiate(objCreateBuyDia);
+				GameObject obj=Instantiate(objCreateBuyDia);
 				obj.transform.parent=objParent.transform;
 				obj.transform.localPosition=new Vector3(0,0,0);//只能显示正中心
 				obj.transform.localScale=new Vector3(1,1,1);

@@ -38,7 +38,7 @@ public class BuyEquips : MonoBehaviour {
 	//创建赠送物品预制体
 	private void CreateGiveView(int i ,int n){
 		// The gift popup's type is the item index plus 1.
-		GameObject objGive=(GameObject)Instantiate(objGiveView);
+		GameObject objGive=Instantiate(objGiveView);
 		objGive.transform.parent=GameObject.Find("Canvas").transform;
 		objGive.transform.localPosition=new Vector3(0,0,0);//创建在界面正中心
 		objGive.transform.localScale=new Vector3(1,1,1);

@@ -69,7 +69,7 @@ public class BuyRiho : MonoBehaviour,IPointerClickHandler {
 				// to survive.
 				Destroy(objParent);
 			}else{
-				GameObject obj=(GameObject)Instantiate(objCreateBuyDia);
+				GameObject obj=Instantiate(objCreateBuyDia);
 				obj.transform.parent=objParent.transform;
 				// This warning sits 100 units right of centre, unlike the others.
 				obj.transform.localPosition=new Vector3(100,0,0);
@@ -89,7 +89,7 @@ public class BuyRiho : MonoBehaviour,IPointerClickHandler {
 				CreateGiveView(6,60);
 				Destroy(objParent);
 			}else{
-				GameObject obj=(GameObject)Instantiate(objCreateBuyDia);
+				GameObject obj=Instantiate(objCreateBuyDia);
 				obj.transform.parent=objParent.transform;
 				obj.transform.localPosition=new Vector3(0,0,0);//只能显示正中心
 				obj.transform.localScale=new Vector3(1,1,1);
@@ -103,7 +103,7 @@ public class BuyRiho : MonoBehaviour,IPointerClickHandler {
             // it to 1, so it can be claimed only once. Any other value does nothing.
             if (PlayerPrefs.GetInt(rihoGetKey[buyRihoId], 0) == -1)
             {
-                GameObject obj = (GameObject)Instantiate(objCreateBuyDia);
+                GameObject obj = Instantiate(objCreateBuyDia);
                 obj.transform.parent = GameObject.Find("Canvas").transform;
                 obj.transform.localPosition = new Vector3(0, 0, 0);//只能显示正中心
                 obj.transform.localScale = new Vector3(1, 1, 1);
@@ -128,7 +128,7 @@ public class BuyRiho : MonoBehaviour,IPointerClickHandler {
 	}
 	//创建赠送界面
 	private void CreateGiveView(int i ,int n){
-		GameObject objGive=(GameObject)Instantiate(objGiveView);
+		GameObject objGive=Instantiate(objGiveView);
 		// Parented beside objParent so the popup outlives the destroyed panel.
 		objGive.transform.parent=objParent.transform.parent;
 		objGive.transform.localPosition=new Vector3(0,0,0);//创建在界面正中心

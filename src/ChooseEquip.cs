@@ -29,7 +29,7 @@ public class ChooseEquip : MonoBehaviour {
 		// The first gift pack pops up on entry unless simType is 2 or pack 0 has already been
 		// marked.
 		if(PlayerPrefs.GetInt(typeKey,0)!=2&&PlayerPrefs.GetInt(rihoGetKey[0],0)==0){
-			GameObject objGive=(GameObject)Instantiate(objRiho);
+			GameObject objGive=Instantiate(objRiho);
 			objGive.transform.parent=transform;
 			objGive.transform.localPosition=new Vector3(0,0,0);
 			objGive.transform.localScale=new Vector3(1,1,1);

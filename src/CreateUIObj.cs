@@ -126,13 +126,13 @@ public class CreateUIObj : MonoBehaviour,IPointerClickHandler {
 			}
 			string buyIdKey="buyIdKey";
 			PlayerPrefs.SetInt(buyIdKey,id);
-			obj=(GameObject)Instantiate(objCreate);
+			obj=Instantiate(objCreate);
 			// Placed as a sibling of objParent, so it outlives a destroyMe parent.
 			obj.transform.parent=objParent.transform.parent;//创建UI的母体 与 此处的 母体的母体  母体的兄弟关系  尽量按这种创建的共外对外的联系方式
 			obj.transform.localPosition=pos;//专卖位置
 			obj.transform.localScale=new Vector3(1,1,1);
 		}else{
-			obj=(GameObject)Instantiate(objCreate);
+			obj=Instantiate(objCreate);
 			obj.transform.parent=objParent.transform;//创建UI的母体 与 此处的 母体的母体  母体的兄弟关系  尽量按这种创建的共外对外的联系方式
 			obj.transform.localPosition=pos;//专卖位置
 			obj.transform.localScale=new Vector3(1,1,1);

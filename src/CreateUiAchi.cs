@@ -104,7 +104,7 @@ public class CreateUiAchi : MonoBehaviour, IPointerClickHandler
 
     void Create()
     {
-        obj = (GameObject)Instantiate(objCreate);
+        obj = Instantiate(objCreate);
         obj.transform.parent = objParent.transform;
         obj.transform.localPosition = new Vector3(0, 0, 0);
         obj.transform.localScale = new Vector3(1, 1, 1);

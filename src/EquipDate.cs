@@ -168,7 +168,7 @@ public class EquipDate : MonoBehaviour
                         m = i;
                     }
                 }
-                GameObject obj = (GameObject)Instantiate(objCreateBuyDia[m]);
+                GameObject obj = Instantiate(objCreateBuyDia[m]);
                 obj.transform.parent = objParent.transform;
                 obj.transform.localPosition = new Vector3(0, 0, 0);
                 obj.transform.localScale = new Vector3(1, 1, 1);
@@ -217,7 +217,7 @@ public class EquipDate : MonoBehaviour
                         m = i;
                     }
                 }
-                GameObject obj = (GameObject)Instantiate(objCreateBuyGold[m]);
+                GameObject obj = Instantiate(objCreateBuyGold[m]);
                 obj.transform.parent = objParent.transform;
                 obj.transform.localPosition = new Vector3(0, 0, 0);
                 obj.transform.localScale = new Vector3(1, 1, 1);
@@ -247,7 +247,7 @@ public class EquipDate : MonoBehaviour
         else
         {
             // With too few diamonds, offers the third diamond pack.
-            GameObject obj = (GameObject)Instantiate(objCreateBuyDia[2]);
+            GameObject obj = Instantiate(objCreateBuyDia[2]);
             obj.transform.parent = objParent.transform;
             obj.transform.localPosition = new Vector3(0, 0, 0);
             obj.transform.localScale = new Vector3(1, 1, 1);

@@ -215,7 +215,7 @@ public class FireButton : MonoBehaviour, IPointerDownHandler, IPointerUpHandler
         }
 
         //枪，填补子弹，攻击速度
-        if (buttonName == FireButton.ButtonName.gun)
+        if (buttonName == ButtonName.gun)
         {
             // The reload delay is 100 steps, about 2 s. When it ends, one spare magazine moves
             // into the loaded count.
@@ -243,10 +243,10 @@ public class FireButton : MonoBehaviour, IPointerDownHandler, IPointerUpHandler
                 //射击速度都一样
                 break;
             case ButtonName.hp:
-                cdImage.GetComponent<Image>().fillAmount = (float)(thisTimeCd * 50 - timeUpdate) / (float)(thisTimeCd * 50);
+                cdImage.GetComponent<Image>().fillAmount = (float)(thisTimeCd * 50 - timeUpdate) / (thisTimeCd * 50);
                 break;
             case ButtonName.bomb:
-                cdImage.GetComponent<Image>().fillAmount = (float)(thisTimeCd * 50 - timeUpdate) / (float)(thisTimeCd * 50);
+                cdImage.GetComponent<Image>().fillAmount = (float)(thisTimeCd * 50 - timeUpdate) / (thisTimeCd * 50);
                 // The bomb throw animation is cancelled 25 steps (0.5 s) after the throw starts,
                 // even if the finger is still down.
                 if (timeUpdate == 25)
@@ -256,7 +256,7 @@ public class FireButton : MonoBehaviour, IPointerDownHandler, IPointerUpHandler
                 }
                 break;
             case ButtonName.rocket:
-                cdImage.GetComponent<Image>().fillAmount = (float)(thisTimeCd * 50 - timeUpdate) / (float)(thisTimeCd * 50);
+                cdImage.GetComponent<Image>().fillAmount = (float)(thisTimeCd * 50 - timeUpdate) / (thisTimeCd * 50);
                 // Step 70 restores the normal camera and time scale after the scope view. Step 71
                 // then clears the rocket lock flag, which lets touches reach every button again.
                 if (timeUpdate == 70)
@@ -274,7 +274,7 @@ public class FireButton : MonoBehaviour, IPointerDownHandler, IPointerUpHandler
             case ButtonName.super:
                 if (gunId == 0)
                 {
-                    cdImage.GetComponent<Image>().fillAmount = (float)(thisTimeCd * 50 - timeUpdate) / (float)(thisTimeCd * 50);
+                    cdImage.GetComponent<Image>().fillAmount = (float)(thisTimeCd * 50 - timeUpdate) / (thisTimeCd * 50);
                     // The super gauge label is shown at step 1750 and hidden again once the full
                     // 9000-step cooldown is reached.
                     if (timeUpdate == 1750)
@@ -538,8 +538,8 @@ public class FireButton : MonoBehaviour, IPointerDownHandler, IPointerUpHandler
         if (GameObject.Find("BuyDia20(Clone)") == null)
         {
             downIng = false;
-            obj = Instantiate(objBuy) as GameObject;
-            obj.transform.parent = base.transform.root;
+            obj = Instantiate(objBuy);
+            obj.transform.parent = transform.root;
             obj.transform.localPosition = new Vector3(0, 0, 0);
             obj.transform.localScale = new Vector3(1, 1, 1);
         }
@@ -553,8 +553,8 @@ public class FireButton : MonoBehaviour, IPointerDownHandler, IPointerUpHandler
             downIng = false;
             timeUpdate = 0;
             playerControl.SetAnimater(0);
-            obj = Instantiate(objBuy) as GameObject;
-            obj.transform.parent = base.transform.root;
+            obj = Instantiate(objBuy);
+            obj.transform.parent = transform.root;
             obj.transform.localPosition = new Vector3(0, 0, 0);
             obj.transform.localScale = new Vector3(1, 1, 1);
         }
@@ -609,8 +609,8 @@ public class FireButton : MonoBehaviour, IPointerDownHandler, IPointerUpHandler
         downIng = false;
         timeUpdate = 0;
         playerControl.SetAnimater(0);
-        obj = Instantiate(objReset) as GameObject;
-        obj.transform.parent = base.transform;
+        obj = Instantiate(objReset);
+        obj.transform.parent = transform;
         obj.transform.localScale = new Vector3(1, 1, 1);
         obj.transform.localPosition = new Vector3(-560, 85, 0);
     }
@@ -632,11 +632,11 @@ public class FireButton : MonoBehaviour, IPointerDownHandler, IPointerUpHandler
                     if (!downIng
                           && PlayerPrefs.GetInt(rocketIngKey, 0) == 0
                           && PlayerPrefs.GetInt(gamePauseIfKey, 0) == 0)
-                        if (Vector2.Distance(touch.position, base.transform.position) <= sizeWidth / 2)
+                        if (Vector2.Distance(touch.position, transform.position) <= sizeWidth / 2)
                         {
                             downIngFingerId = touch.fingerId;
                             downIng = true;
-                            if (buttonName == FireButton.ButtonName.gun)
+                            if (buttonName == ButtonName.gun)
                             {
                                 // Tapping the gun with no ammo asks for the purchase panel once,
                                 // using the delayed counter.
@@ -654,7 +654,7 @@ public class FireButton : MonoBehaviour, IPointerDownHandler, IPointerUpHandler
                     if (PlayerPrefs.GetInt(rocketIngKey, 0) == 0
                         && downIngFingerId == touch.fingerId)
                     {
-                        if (buttonName == FireButton.ButtonName.bomb)
+                        if (buttonName == ButtonName.bomb)
                         {//220414
                             // A bomb can only be released after step 15, so letting go early
                             // cannot cancel a throw that has already started.
@@ -669,7 +669,7 @@ public class FireButton : MonoBehaviour, IPointerDownHandler, IPointerUpHandler
                             downIng = false;
                             // The rocket keeps its animation running. It is reset at step 71
                             // instead.
-                            if (buttonName != FireButton.ButtonName.rocket)
+                            if (buttonName != ButtonName.rocket)
                             {
                                 playerControl.SetAnimater(0);
                             }
@@ -680,7 +680,7 @@ public class FireButton : MonoBehaviour, IPointerDownHandler, IPointerUpHandler
                     if (PlayerPrefs.GetInt(rocketIngKey, 0) == 0
                         && downIngFingerId == touch.fingerId)
                     {
-                        if (buttonName == FireButton.ButtonName.bomb)
+                        if (buttonName == ButtonName.bomb)
                         {//220414
                             if (timeUpdate > 15)
                             {
@@ -691,7 +691,7 @@ public class FireButton : MonoBehaviour, IPointerDownHandler, IPointerUpHandler
                         else
                         {
                             downIng = false;
-                            if (buttonName != FireButton.ButtonName.rocket)
+                            if (buttonName != ButtonName.rocket)
                             {
                                 playerControl.SetAnimater(0);
                             }
@@ -720,7 +720,7 @@ public class FireButton : MonoBehaviour, IPointerDownHandler, IPointerUpHandler
     {
         if (PlayerPrefs.GetInt(rocketIngKey, 0) == 0)
         {
-            if (buttonName == FireButton.ButtonName.bomb)
+            if (buttonName == ButtonName.bomb)
             {//220414
                 if (timeUpdate > 15)
                 {

@@ -193,7 +193,7 @@ public class GameDate : MonoBehaviour {
 						mapCan ++;
 						// The unlocked map count is capped at 5, matching the six rows of
 						// missDateKey.
-						mapCan = (int)Mathf.Clamp(mapCan, 0, 5);
+						mapCan = Mathf.Clamp(mapCan, 0, 5);
 						PlayerPrefs.SetInt(mapCanKey, mapCan);
 						
 						//8、解锁新地图 - 生存逃出去

@@ -9,7 +9,7 @@ public class GameHelpGo : MonoBehaviour
 
     public void Go()
     {
-        GameObject obj = (GameObject)Instantiate(gameHelpPanel);
+        GameObject obj = Instantiate(gameHelpPanel);
         obj.transform.parent = transform.root;
         obj.transform.localScale = new Vector3(1, 1, 1);
         obj.transform.localPosition = new Vector3(0, 0, 0);

@@ -184,7 +184,7 @@ public class GetSign : MonoBehaviour, IPointerClickHandler
 
     void CreateGiveView(int i,int n)
     {
-        GameObject obj = (GameObject)Instantiate(objGiveView);
+        GameObject obj = Instantiate(objGiveView);
         obj.transform.parent = GameObject.Find("Canvas").transform;
         obj.transform.localPosition = new Vector3(0, 0, 0);
         obj.transform.localScale = new Vector3(1, 1, 1);

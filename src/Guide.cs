@@ -212,7 +212,7 @@ public class Guide : MonoBehaviour
             case 21:
                 // A copy of headImage is left on the Canvas at its origin, and it outlives this
                 // guide object.
-                GameObject t = Instantiate(headImage) as GameObject;
+                GameObject t = Instantiate(headImage);
                 t.transform.parent = GameObject.Find("Canvas").transform;
                 t.transform.localPosition = new Vector3(0f, 0f, 0f);
                 t.transform.localScale = new Vector3(1f, 1f, 1f);

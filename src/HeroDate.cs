@@ -314,7 +314,7 @@ public class HeroDate : MonoBehaviour
                         ss = i;
                     }
                 }
-                GameObject obj = Instantiate(objCreateBuyDia[ss]) as GameObject;
+                GameObject obj = Instantiate(objCreateBuyDia[ss]);
                 obj.transform.parent = objParent.transform;
                 obj.transform.localPosition = new Vector3(130f, 0f, 0f);
                 obj.transform.localScale = new Vector3(1f, 1f, 1f);
@@ -366,7 +366,7 @@ public class HeroDate : MonoBehaviour
                         ss = i;
                     }
                 }
-                GameObject obj = Instantiate(objCreateBuyGold[ss]) as GameObject;
+                GameObject obj = Instantiate(objCreateBuyGold[ss]);
                 obj.transform.parent = objParent.transform;
                 obj.transform.localPosition = new Vector3(130f, 0f, 0f);
                 obj.transform.localScale = new Vector3(1f, 1f, 1f);

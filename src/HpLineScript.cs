@@ -78,7 +78,7 @@ public class HpLineScript : MonoBehaviour {
 		if (heroHp <= 0) {
 			gameDate.GameOver();
 		}
-		heroHp = (int)Mathf.Clamp(heroHp, 0, heroHpMax);
+		heroHp = Mathf.Clamp(heroHp, 0, heroHpMax);
 		PlayerPrefs.SetInt (heroHpKey, heroHp);
 
 		float _x = heroHp;
@@ -103,7 +103,7 @@ public class HpLineScript : MonoBehaviour {
 		// The fraction is truncated to whole percent before scaling: 0.255 with max 300 adds
 		// 300*25/100 = 75.
 		heroHp += heroHpMax * (int)(i * 100) / 100;
-		heroHp = (int)Mathf.Clamp(heroHp, 0, heroHpMax);
+		heroHp = Mathf.Clamp(heroHp, 0, heroHpMax);
 		PlayerPrefs.SetInt (heroHpKey, heroHp);
 
 		hpXTemp = hpXTemp + i;

@@ -220,7 +220,7 @@ public class LogoGameDate : MonoBehaviour {
 	{
 		// The string must parse as an integer, so only whole volumes such as "0" or "1" are
 		// accepted. Text like "0.5" throws.
-		AudioListener.volume =(float)int.Parse(s);
+		AudioListener.volume = int.Parse(s);
 	}
 	void SetSimType(string s)//设置自动瞄准攻击 1 0
 	{

@@ -16,7 +16,7 @@ public class NeedBuyFood : MonoBehaviour,IPointerClickHandler
 		int foodNow = PlayerPrefs.GetInt(foodKey, 0);
 		// Opens the buy panel only while the saved food count is below 6.
 		if (foodNow < 6) {
-			obj = Instantiate(objCreate)as GameObject;
+			obj = Instantiate(objCreate);
 			obj.transform.parent = objParent.transform;
 			obj.transform.localPosition = new Vector3 (0, 0, 0);
 			obj.transform.localScale = new Vector3 (1, 1, 1);

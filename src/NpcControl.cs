@@ -251,25 +251,25 @@ public class NpcControl : MonoBehaviour {
 				Debug.Log("固定炮塔发枪弹");
 				Vector3 pos12 = GunTower.transform.TransformPoint(new Vector3(-0.85f+gunId*1.7f,1.9f,1.8f));
 				buttonQ = new Quaternion(GunTower.transform.rotation.x-0.05f+Random.value/10,GunTower.transform.rotation.y-0.05f+Random.value/10,GunTower.transform.rotation.z-0.05f+Random.value/10,GunTower.transform.rotation.w -0.05f+Random.value/10); 
-				GameObject bullet12 = (GameObject)Instantiate(Bullet_Npc,pos12,buttonQ);
+				GameObject bullet12 = Instantiate(Bullet_Npc,pos12,buttonQ);
 				bullet12.GetComponent<Rigidbody>().AddForce(bullet12.transform.TransformDirection(0,0,1)*10,ForceMode.Impulse);
 				break;
 			case NpcType.NPC_3:
 				Debug.Log("装甲车发枪弹");
 				Vector3 pos31 = GunTower.transform.TransformPoint(new Vector3(0f,0.072f,0.04f));
-				GameObject bullet31 = (GameObject)Instantiate(Bullet_Npc,pos31,GunTower.transform.rotation);
+				GameObject bullet31 = Instantiate(Bullet_Npc,pos31,GunTower.transform.rotation);
 				bullet31.GetComponent<Rigidbody>().AddForce(bullet31.transform.TransformDirection(0,0,1)*7,ForceMode.Impulse);
 				break;
 			case NpcType.NPC_4:
 				Debug.Log("坦克开枪弹");
 				Vector3 pos31b = GunTower.transform.TransformPoint(new Vector3(0f,0.085f,0.24f));
-				GameObject bullet31b = (GameObject)Instantiate(Bullet_Npc,pos31b,GunTower.transform.rotation);
+				GameObject bullet31b = Instantiate(Bullet_Npc,pos31b,GunTower.transform.rotation);
 				bullet31b.GetComponent<Rigidbody>().AddForce(bullet31b.transform.TransformDirection(0,0,1)*7,ForceMode.Impulse);
 				break;
 			case NpcType.NPC_5:
 				Debug.Log("机械蚊子枪弹");
 				Vector3 pos51 = GunTower.transform.TransformPoint(new Vector3(0f,1.5f,0f));
-				GameObject bullet51 = (GameObject)Instantiate(Bullet_Npc,pos51,GunTower.transform.rotation);
+				GameObject bullet51 = Instantiate(Bullet_Npc,pos51,GunTower.transform.rotation);
 				bullet51.GetComponent<Rigidbody>().AddForce(bullet51.transform.TransformDirection(0,0,1)*6,ForceMode.Impulse);
 			
 				break;
@@ -277,7 +277,7 @@ public class NpcControl : MonoBehaviour {
 				Debug.Log("喷气兵开枪弹");
 				Vector3 pos61 = GunTower.transform.TransformPoint(new Vector3(npc6GunPosX[gunId],npc6GunPosY[gunId],1.2f));
 				buttonQ = new Quaternion(GunTower.transform.rotation.x-0.05f+Random.value/10,GunTower.transform.rotation.y-0.05f+Random.value/10,GunTower.transform.rotation.z-0.05f+Random.value/10,GunTower.transform.rotation.w -0.05f+Random.value/10); 
-				GameObject bullet61 = (GameObject)Instantiate(Bullet_Npc,pos61,buttonQ);
+				GameObject bullet61 = Instantiate(Bullet_Npc,pos61,buttonQ);
 				bullet61.GetComponent<Rigidbody>().AddForce(bullet61.transform.TransformDirection(0,0,1)*7,ForceMode.Impulse);
 				break;
 		}
@@ -306,7 +306,7 @@ public class NpcControl : MonoBehaviour {
 			this.tag = "NPC_death";
 			playerControl.SetSee(false);
 			playerSeeCollider.SetSee(false);
-			GameObject ruins = (GameObject)Instantiate(npcDiePart,new Vector3(this.transform.position.x,this.transform.position.y+0.5f,this.transform.position.z), this.transform.rotation);
+			GameObject ruins = Instantiate(npcDiePart,new Vector3(this.transform.position.x,this.transform.position.y+0.5f,this.transform.position.z), this.transform.rotation);
 			ruins.transform.localScale = new Vector3(npcRuinsScale[NpcTypeId],npcRuinsScale[NpcTypeId],npcRuinsScale[NpcTypeId]);
 			ruins.transform.parent = this.transform.parent;
 			Destroy(ruins,3f);
@@ -318,7 +318,7 @@ public class NpcControl : MonoBehaviour {
 				coinPos = new Vector3(pos.x+Mathf.Cos(dir*45*Mathf.Deg2Rad)*2,transform.position.y+1,transform.position.z+Mathf.Sin(dir*45*Mathf.Deg2Rad)*2);
 				buttonQ = Quaternion.LookRotation(Vector3.forward);
 				Vector3 coinForce = new Vector3(((int)(Random.value*2)*2-1)*(Random.value+1),10,((int)(Random.value*2)*2-1)*(Random.value+1));
-				coin = (GameObject)Instantiate(npcCoin,coinPos,buttonQ);
+				coin = Instantiate(npcCoin,coinPos,buttonQ);
 				coin.GetComponent<Rigidbody>().AddForce(coin.transform.TransformDirection(coinForce),ForceMode.Impulse);
 				coin.transform.parent = this.transform.parent;
 			}

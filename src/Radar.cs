@@ -68,7 +68,7 @@ public class Radar : MonoBehaviour {
 			int tt = timeUpdate - 30;
 			int col = npcArraysLength[tt];
 			for (int j = 0; j < col; j++) {
-				signs[tt][j] = (GameObject)Instantiate(npcSign);
+				signs[tt][j] = Instantiate(npcSign);
 				signs[tt][j].transform.parent = radarParent.transform;
 				signs[tt][j].transform.localScale = new Vector3(1,1,1);
 				signs[tt][j].GetComponent<NpcSignControl>().SetColor(Color.red);
@@ -77,7 +77,7 @@ public class Radar : MonoBehaviour {
 			}
 		}else if (timeUpdate == 40) {
 			for (int i = 0; i < propArraysLength; i++) {
-				propSigns[i] = (GameObject)Instantiate(npcSign);
+				propSigns[i] = Instantiate(npcSign);
 				propSigns[i].transform.parent = radarParent.transform;
 				propSigns[i].transform.localScale = new Vector3(1,1,1);
 				propSigns[i].GetComponent<NpcSignControl>().SetColor(Color.green);
@@ -85,7 +85,7 @@ public class Radar : MonoBehaviour {
 				propSigns[i].GetComponent<Image>().enabled = false;
 			}
 			if(missId == 4){
-				flagSign = (GameObject)Instantiate(npcSign);
+				flagSign = Instantiate(npcSign);
 				flagSign.transform.parent = radarParent.transform;
 				flagSign.transform.localScale = new Vector3(1,1,1);
 				flagSign.GetComponent<NpcSignControl>().SetColor(Color.green);
