@@ -42,8 +42,7 @@ public class BulletControl : MonoBehaviour {
                 var blash = Instantiate(blowPart, transform.position, transform.rotation);
                 Destroy(blash, 2.0f);
 
-                GameObject obj1 = gameObject;
-                Destroy(obj1);
+                Destroy(gameObject);
             }
         }
     }
@@ -82,8 +81,7 @@ public class BulletControl : MonoBehaviour {
             var blash = Instantiate(blowPart, transform.position, transform.rotation);
             Destroy(blash, 2.0f);
             hit = true;
-            GameObject obj1 = gameObject;
-            Destroy(obj1);
+            Destroy(gameObject);
         }
         else if (other.CompareTag(seeNpcTag))
         {
@@ -124,16 +122,14 @@ public class BulletControl : MonoBehaviour {
             Destroy(blash, 2.0f);
 
             hit = true;
-            GameObject obj1 = gameObject;
-            Destroy(obj1);
+            Destroy(gameObject);
         }
         else if (other.CompareTag(FangZiTag) ||
              other.transform.root.tag == FangZiTag)
         {
             var blash = Instantiate(blowPart, transform.position, transform.rotation);
             Destroy(blash, 2.0f);
-			BulletType bt = bulletType;
-			switch(bt){
+			switch(bulletType){
 			case BulletType.Bullet_0:
 				Debug.Log ("子弹打到房子");
 				break;
@@ -155,8 +151,7 @@ public class BulletControl : MonoBehaviour {
 				break;
 			}
             hit = true;
-            GameObject obj1 = gameObject;
-            Destroy(obj1);
+            Destroy(gameObject);
         }
     }
 }

@@ -59,15 +59,13 @@ public class BulletNpcControl : MonoBehaviour {
 			Debug.Log ("NPC子弹打到地上");
 			var blash = Instantiate (blowPart, transform.position, transform.rotation);
 			Destroy (blash, 2.0f);
-			GameObject obj = gameObject;
-			Destroy (obj);
+			Destroy (gameObject);
 		} else if (other.CompareTag (SuperTankTag)) {
 			Debug.Log ("NPC子弹打到超级武器");
 			var blash = Instantiate (blowPart, transform.position, transform.rotation);
 			Destroy (blash, 2.0f);
 
-			GameObject obj = gameObject;
-			Destroy (obj);
+			Destroy (gameObject);
 		} else if (other.CompareTag (PlayerTag)) {
 			// The HpLine object is looked up on each player hit, so one tagged HpLine must exist
 			// in the scene.
@@ -98,15 +96,13 @@ public class BulletNpcControl : MonoBehaviour {
 			// The effect is parented to the player so it follows the player's movement.
 			blash.transform.parent = other.transform;
 			Destroy (blash, 2.0f);
-			GameObject obj = gameObject;
-			Destroy (obj);
+			Destroy (gameObject);
 		} else if (other.CompareTag (FangZiTag) ||
 			other.transform.root.tag == FangZiTag) {
 			Debug.Log ("NPC子弹打到房子");
 			var blash = Instantiate (blowPart, transform.position, transform.rotation);
 			Destroy (blash, 2.0f);
-			GameObject obj = gameObject;
-			Destroy (obj);
+			Destroy (gameObject);
 		}
 	}
 }

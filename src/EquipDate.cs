@@ -135,8 +135,7 @@ public class EquipDate : MonoBehaviour
 
                 // The remaining diamonds are split at random between the two keys, with 0 to 8 in
                 // the first key.
-                float d0 = (Random.value) * 9;
-                int d = (int)Mathf.Floor(d0);
+                int d = (int)Mathf.Floor(Random.value * 9);
 
                 PlayerPrefs.SetInt(diamandKey0, d);
                 PlayerPrefs.SetInt(diamandKey1, diamandNum - d);
@@ -184,8 +183,7 @@ public class EquipDate : MonoBehaviour
                 goldNum -= levelPost;
 
                 // The remaining gold is split at random, with 0 to 98 in the first key.
-                float g0 = (Random.value) * 99;
-                int g = (int)Mathf.Floor(g0); 
+                int g = (int)Mathf.Floor(Random.value * 99);
 
                 PlayerPrefs.SetInt(goldKey0, g);
                 PlayerPrefs.SetInt(goldKey1, goldNum - g);

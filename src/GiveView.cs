@@ -33,8 +33,7 @@ public class GiveView : MonoBehaviour {
 	}
 	void Start () {
 		if (ToastIf) {
-			GameObject _KillMe = gameObject;
-			Destroy (_KillMe, 1.26f);
+			Destroy (gameObject, 1.26f);
 		}
 	}
 	//设置类型

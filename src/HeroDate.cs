@@ -288,8 +288,7 @@ public class HeroDate : MonoBehaviour
 
                 // The remaining balance is split again at a random point from 0 to 17. key0 gets
                 // that part and key1 gets the rest, so the sum equals the balance after paying.
-                float ss = Random.value * 18;
-                int ss2 = (int)Mathf.Floor(ss);
+                int ss2 = (int)Mathf.Floor(Random.value * 18);
                 PlayerPrefs.SetInt(diamandKey0, ss2);
                 PlayerPrefs.SetInt(diamandKey1, diamandNum - ss2);
                 GameObject.Find("musicLevelUp").GetComponent<AudioSource>().Play();
@@ -340,8 +339,7 @@ public class HeroDate : MonoBehaviour
                 updateData();
 
                 // This is the same split as the diamond branch, with a random part from 0 to 87.
-                float ss = Random.value * 88;
-                int ss2 = (int)Mathf.Floor(ss);
+                int ss2 = (int)Mathf.Floor(Random.value * 88);
                 PlayerPrefs.SetInt(goldKey0, ss2);
                 PlayerPrefs.SetInt(goldKey1, goldNum - ss2);
                 GameObject.Find("musicLevelUp").GetComponent<AudioSource>().Play();
@@ -466,8 +464,7 @@ public class HeroDate : MonoBehaviour
     /// </summary>
     public void AddGold(int i)
     {
-        float ss = Random.value * 66;
-        int ss2 = 30 - (int)Mathf.Floor(ss);
+        int ss2 = 30 - (int)Mathf.Floor(Random.value * 66);
         int goldNum = PlayerPrefs.GetInt(goldKey0, 0) + PlayerPrefs.GetInt(goldKey1, 0);
         PlayerPrefs.SetInt(goldKey0, goldNum - ss2);
         PlayerPrefs.SetInt(goldKey1, i + ss2);

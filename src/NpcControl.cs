@@ -301,8 +301,7 @@ public class NpcControl : MonoBehaviour {
 			sp = 0.0f;
 			running = false;
 			fireing = false;
-			GameObject me = this.gameObject;
-			Destroy(me,2f);
+			Destroy(gameObject,2f);
 			this.tag = "NPC_death";
 			playerControl.SetSee(false);
 			playerSeeCollider.SetSee(false);
@@ -323,7 +322,7 @@ public class NpcControl : MonoBehaviour {
 				coin.transform.parent = this.transform.parent;
 			}
 			
-			me.transform.localScale = new Vector3(0f,0f,0f);
+			transform.localScale = new Vector3(0f,0f,0f);
 			if(missId == 6 && npcLev == NpcLev.boss)
 			{
 				GameObject cameraOb = GameObject.FindGameObjectWithTag("MainCamera");

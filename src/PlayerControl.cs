@@ -253,12 +253,9 @@ public class PlayerControl : MonoBehaviour {
 						30);
 				}else{
 				
-					float ff;
-					Quaternion quaternionTemp = superTankGunTower.transform.rotation;
-					Vector3 vectors3 = quaternionTemp.eulerAngles; 
 					// Euler y values lie in 0..360, so two headings across north (e.g. 350 and 10)
 					// give 340, which is also within 60 degrees.
-					ff=vectors3.y-Quaternion.LookRotation (runForward).eulerAngles.y;
+					float ff=superTankGunTower.transform.rotation.eulerAngles.y-Quaternion.LookRotation (runForward).eulerAngles.y;
 					
 					// The turret only follows targets within 60 degrees of its current heading.
 					if(Mathf.Abs(ff)<60||Mathf.Abs(ff)>300){

@@ -73,10 +73,9 @@ public class PropControl : MonoBehaviour {
 		hp--;
 		if (hp <= 0) {
 
-			GameObject go=this.gameObject;
 			// Hidden at once but destroyed 1.5 s later.
-			go.transform.localScale=new Vector3(0f,0f,0f);
-			Destroy (go, 1.5f);
+			transform.localScale=new Vector3(0f,0f,0f);
+			Destroy (gameObject, 1.5f);
 		}
 	}
 	
