@@ -69,7 +69,7 @@ public class Guide : MonoBehaviour
                 headImage.SetActive(true);
                 // This checks missDate_0_0 again. Once it is above 0, the battle guide hides
                 // itself and leaves the fire buttons and the cross untouched.
-                if (PlayerPrefs.GetInt ("missDate_0_0", 0) > 0) {
+                if (PlayerPrefs.GetInt (missDateKey, 0) > 0) {
 					this.gameObject.SetActive(false);
 				} else {
 				// This starts at 1, so fireButton0 is not set here. Step 11 sets it on the first

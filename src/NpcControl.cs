@@ -352,7 +352,7 @@ public class NpcControl : MonoBehaviour {
 					cameraOb.GetComponent<GameDate>().GameOk();
 				}
 			}
-			string KillNumTag = "achiDate_"+0;
+			string KillNumTag = "achiDate_0";
 			int killNum = PlayerPrefs.GetInt(KillNumTag,0);
 			PlayerPrefs.SetInt(KillNumTag,killNum+1);
 		}

@@ -40,7 +40,7 @@ public class NpcHead : MonoBehaviour {
 		lineNum = (int)(lineNumMax*hp/hpMax);
 		lineNumText.GetComponent<Text>().text = "×" +lineNum;
 		hpLong = (hp - lineNum*hpMax/lineNumMax) / lineX;
-		for(int t=0;t<10;t++)
+		for(int t=0;t<lineNumMax;t++)
 		{
 			if(t == lineNum)
 			{

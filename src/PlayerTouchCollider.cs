@@ -108,7 +108,7 @@ public class PlayerTouchCollider : MonoBehaviour {
 				Debug.Log ("吃金币");
 
 				// Each coin is worth 1 plus mapId, e.g. 3 on map 2.
-				PlayerPrefs.SetInt(gameCoinKey,PlayerPrefs.GetInt(gameCoinKey,0)+1+mapId/1);
+				PlayerPrefs.SetInt(gameCoinKey,PlayerPrefs.GetInt(gameCoinKey,0)+1+mapId);
 				
 				
 				//吃道具效果

@@ -40,9 +40,7 @@ public class RollMessage : MonoBehaviour {
 
 	void SetMessage(){
 		nameR = (int)(Random.value * names.Length);
-		// The 4 must equal the number of rows in textN, contentN and end, or the index runs out of
-		// range.
-		conTentR = (int)(Random.value * 4);
+		conTentR = (int)(Random.value * contentN.Length);
 		int _length = contentN[conTentR].Length;
 		indexR = (int)(Random.value * _length);
 		myText.GetComponent<Text>().text = begin + names[nameR] + next+ textN[conTentR] + contentN[conTentR][indexR] + end[conTentR];

@@ -37,8 +37,7 @@ public class SceneLoadLine : MonoBehaviour {
 		Time.timeScale = 1;
 
 		loadTextId = PlayerPrefs.GetInt(loadTextIdKey, 0);
-		// The 6 must match the length of loadTextS so the tips rotate without going out of range.
-		loadText.GetComponent<Text>().text = loadTextS[loadTextId % 6];
+		loadText.GetComponent<Text>().text = loadTextS[loadTextId % loadTextS.Length];
 		loadTextId++;
 		PlayerPrefs.SetInt(loadTextIdKey,loadTextId);
 	}
