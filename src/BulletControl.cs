@@ -100,13 +100,13 @@ public class BulletControl : MonoBehaviour {
                 Debug.Log("手雷打到敌人");
                 // Bomb reads equipLev_2 and the other types read slots 0, 3 and 4; equipLev_1 is
                 // never read here.
-                int equipLev1 = PlayerPrefs.GetInt(equipLevKey[2], 0);
-                otherScript.DecHP((int)(App * 9 * (1 + 0.1f * equipLev1)));
+                int equipLev2 = PlayerPrefs.GetInt(equipLevKey[2], 0);
+                otherScript.DecHP((int)(App * 9 * (1 + 0.1f * equipLev2)));
                 break;
 			case BulletType.Bullet_1:
                 Debug.Log("火箭弹打到敌人");
-                int equipLev = PlayerPrefs.GetInt(equipLevKey[3], 0);
-                otherScript.DecHP((int)(App * 18 * (1 + 0.1f * equipLev)));
+                int equipLev3 = PlayerPrefs.GetInt(equipLevKey[3], 0);
+                otherScript.DecHP((int)(App * 18 * (1 + 0.1f * equipLev3)));
 
                 var blash1 = Instantiate(blowPart2, transform.position, transform.rotation);
                 Destroy(blash1, 2.0f);

@@ -10,7 +10,7 @@ public class FireButton : MonoBehaviour, IPointerDownHandler, IPointerUpHandler
 	/// Set once the saved gun ammo reaches 100000. From then on the spare count is bumped back up
 	/// after each refill, so reloads never run out and the label shows 无限 instead of a number.
 	/// </summary>
-	private bool bulletsXXX = false; //子弹无限
+	private bool bulletsUnlimited = false; //子弹无限
 
 
     private GameObject player;
@@ -104,7 +104,7 @@ public class FireButton : MonoBehaviour, IPointerDownHandler, IPointerUpHandler
                 fireNum = PlayerPrefs.GetInt(equipNumKey[0], 0);
                 //子弹无限判断
                 if(fireNum >= 100000){
-                	bulletsXXX = true;
+                	bulletsUnlimited = true;
                 }
                 PlayerPrefs.SetInt(fireNumKey[0], fireNum);
 
@@ -123,7 +123,7 @@ public class FireButton : MonoBehaviour, IPointerDownHandler, IPointerUpHandler
                 }
                 fireN0 = fireNum - fireN1 * 100;
                 fireNumText.text = fireN0 + "/" + fireN1 * 100;
-                if(bulletsXXX){
+                if(bulletsUnlimited){
                 	// Adds the spare magazine back on top of the computed value. This runs again
                 	// after every reload and ammo change, so the spare count never falls.
                 	fireN1 = fireN1 + 1;
@@ -225,7 +225,7 @@ public class FireButton : MonoBehaviour, IPointerDownHandler, IPointerUpHandler
                     fireN1 = fireN1 - 1;
                     fireN0 = fireN0 + 100;
                     fireNumText.text = fireN0 + "/" + fireN1 * 100;
-                    if(bulletsXXX){
+                    if(bulletsUnlimited){
                     	fireN1 = fireN1 + 1;
                     	fireNumText.text = fireN0 + "/无限";
                 	}
@@ -496,7 +496,7 @@ public class FireButton : MonoBehaviour, IPointerDownHandler, IPointerUpHandler
 
                 }
                 fireNumText.text = fireN0 + "/" + fireN1 * 100;
-                if(bulletsXXX){
+                if(bulletsUnlimited){
                 	fireN1 = fireN1 + 1;
                     fireNumText.text = fireN0 + "/无限";
                 }
@@ -581,7 +581,7 @@ public class FireButton : MonoBehaviour, IPointerDownHandler, IPointerUpHandler
 
     }else if(i >= 100000){
         fireNum += i;
-        this.bulletsXXX = true;
+        this.bulletsUnlimited = true;
         PlayerPrefs.SetInt(fireNumKey[0], fireNum);
         fireN1 = fireNum / 100;
         if (fireNum % 100 == 0)
@@ -594,7 +594,7 @@ public class FireButton : MonoBehaviour, IPointerDownHandler, IPointerUpHandler
         }
         fireN0 = fireNum - fireN1 * 100;
         fireNumText.text = fireN0 + "/" + fireN1 * 100;
-        if(bulletsXXX){
+        if(bulletsUnlimited){
         	fireN1 = fireN1 + 1;
         	fireNumText.text = fireN0 + "/无限";
     	}

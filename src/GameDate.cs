@@ -182,11 +182,11 @@ public class GameDate : MonoBehaviour {
 				// A stored value of 0 means the mission is open but not yet cleared, and -1 means
 				// it is locked. Any positive value is the best star count so far.
 				int _missTempStartNum = PlayerPrefs.GetInt(missDateKey[mapId][missId], 0);
-				int _temp = 1;
+				int _firstClearRate = 1;
 				
 				if(_missTempStartNum == 0){
 					//初次成功
-					_temp = 2;
+					_firstClearRate = 2;
 					if(missId == 6){
 						//此关最后一关 通往下一张地图
 						mapCan = PlayerPrefs.GetInt(mapCanKey, 0);
@@ -226,7 +226,7 @@ public class GameDate : MonoBehaviour {
 				
 				// Reward example: map 1, mission 2, 3 stars, first clear gives (25+10+25)*3*2 =
 				// 360, plus the coins picked up during the level.
-				int _getGold = ((mapId * 25 + missId * 5 + 25) * _startNum * _temp) + PlayerPrefs.GetInt(gameCoinKey, 0);			//获得的奖励
+				int _getGold = ((mapId * 25 + missId * 5 + 25) * _startNum * _firstClearRate) + PlayerPrefs.GetInt(gameCoinKey, 0);			//获得的奖励
 
 				int _playerCoin0 = PlayerPrefs.GetInt(goldKey0, 0);
 				int _playerCoin1 = PlayerPrefs.GetInt(goldKey1, 0);

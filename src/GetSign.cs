@@ -59,16 +59,16 @@ public class GetSign : MonoBehaviour, IPointerClickHandler
         }
 
         daysSign = PlayerPrefs.GetInt(daysSignKey, 0);
-        GameObject[] goo = new GameObject[16];
+        GameObject[] days = new GameObject[16];
         for (int i = 0; i < 10; i++)
         {
-            goo[i] = GameObject.Find("Day_" + i).gameObject;
+            days[i] = GameObject.Find("Day_" + i).gameObject;
             if (i == daysSign)
             {
                 if (getCan)
                 {
-                    goo[i].GetComponent<SmallBigLoop>().bigNum = 1.1f;
-                    goo[i].GetComponent<SmallBigLoop>().reStart();
+                    days[i].GetComponent<SmallBigLoop>().bigNum = 1.1f;
+                    days[i].GetComponent<SmallBigLoop>().reStart();
                 }
 
                 GameObject obj = GameObject.Find("DayYes_" + i).gameObject;

@@ -11,7 +11,7 @@ public class GiveView : MonoBehaviour {
 	private int type;
 	private Transform board;
 	private float s;
-	private string[][] AchiNeedText = {
+	private string[][] TypeText = {
 		new string[]{"您获得了", "金币"}, 
 		new string[]{"您获得了", "子弹"}, 
 		new string[]{"您获得了", "医疗箱"}, 
@@ -44,7 +44,7 @@ public class GiveView : MonoBehaviour {
 			GiveImage.GetComponent<Image>().sprite = TypeSprite[type];
 		}else if(type == 10){
 			GiveImage.transform.localScale = new Vector3(0f, 0f, 1f);
-			GiveText.GetComponent<Text>().text = AchiNeedText[type][0];
+			GiveText.GetComponent<Text>().text = TypeText[type][0];
 			GiveTitle.transform.localScale = new Vector3(0f, 0f, 1f);
 		}
 	}
@@ -52,12 +52,12 @@ public class GiveView : MonoBehaviour {
 	public void SetNum(int n){
 		//设置内容
 		if(type < 7){
-			GiveText.GetComponent<Text>().text = AchiNeedText[type][0] + " " + n + " " + AchiNeedText[type][1];
+			GiveText.GetComponent<Text>().text = TypeText[type][0] + " " + n + " " + TypeText[type][1];
 			if(bulletsMost){
-				GiveText.GetComponent<Text>().text = AchiNeedText[type][0] + "无限的" + AchiNeedText[type][1];
+				GiveText.GetComponent<Text>().text = TypeText[type][0] + "无限的" + TypeText[type][1];
 			}
 		}else{
-			GiveText.GetComponent<Text>().text = AchiNeedText[type][0];
+			GiveText.GetComponent<Text>().text = TypeText[type][0];
 		}
 	}
 	

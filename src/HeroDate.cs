@@ -288,9 +288,9 @@ public class HeroDate : MonoBehaviour
 
                 // The remaining balance is split again at a random point from 0 to 17. key0 gets
                 // that part and key1 gets the rest, so the sum equals the balance after paying.
-                int ss2 = (int)Mathf.Floor(Random.value * 18);
-                PlayerPrefs.SetInt(diamandKey0, ss2);
-                PlayerPrefs.SetInt(diamandKey1, diamandNum - ss2);
+                int d = (int)Mathf.Floor(Random.value * 18);
+                PlayerPrefs.SetInt(diamandKey0, d);
+                PlayerPrefs.SetInt(diamandKey1, diamandNum - d);
                 GameObject.Find("musicLevelUp").GetComponent<AudioSource>().Play();
                 Debug.Log("musicLevelUp");
                 string achiTemp = "achiDate_4";
@@ -298,28 +298,28 @@ public class HeroDate : MonoBehaviour
             }
             else
             {
-                int ss = 0;
+                int m = 0;
                 // This picks the first tier larger than the cost, or the last tier if none is. For
                 // example, a cost of 8 picks tier 0 (20) and a cost of 200 picks tier 3.
                 for (int i = 0; i < 4; i++)
                 {
                     if (levelPost[chooseSkillId] < needNum[i])
                     {
-                        ss = i;
+                        m = i;
                         break;
                     }
                     else if (i == 3)
                     {
-                        ss = i;
+                        m = i;
                     }
                 }
-                GameObject obj = Instantiate(objCreateBuyDia[ss]);
+                GameObject obj = Instantiate(objCreateBuyDia[m]);
                 obj.transform.parent = objParent.transform;
                 obj.transform.localPosition = new Vector3(130f, 0f, 0f);
                 obj.transform.localScale = new Vector3(1f, 1f, 1f);
                 // The spawned prefab must have a child named "Board".
-                Transform ss3 = obj.transform.Find("Board");
-                ss3.localScale = new Vector3(1f, 1f, 1f);
+                Transform board = obj.transform.Find("Board");
+                board.localScale = new Vector3(1f, 1f, 1f);
 
             }
 
@@ -339,9 +339,9 @@ public class HeroDate : MonoBehaviour
                 updateData();
 
                 // This is the same split as the diamond branch, with a random part from 0 to 87.
-                int ss2 = (int)Mathf.Floor(Random.value * 88);
-                PlayerPrefs.SetInt(goldKey0, ss2);
-                PlayerPrefs.SetInt(goldKey1, goldNum - ss2);
+                int g = (int)Mathf.Floor(Random.value * 88);
+                PlayerPrefs.SetInt(goldKey0, g);
+                PlayerPrefs.SetInt(goldKey1, goldNum - g);
                 GameObject.Find("musicLevelUp").GetComponent<AudioSource>().Play();
                 Debug.Log("musicLevelUp");
                 string achiTemp = "achiDate_4";
@@ -349,27 +349,27 @@ public class HeroDate : MonoBehaviour
             }
             else
             {
-                int ss = 0;
+                int m = 0;
                 for (int i = 0; i < 4; i++)
                 {
                     // Gold tiers are compared at 100 times their value. For example, a cost of
                     // 2580 is at least 2000 but less than 5000, so it picks tier 1.
                     if (levelPost[chooseSkillId] < needNum[i] * 100)
                     {
-                        ss = i;
+                        m = i;
                         break;
                     }
                     else if (i == 3)
                     {
-                        ss = i;
+                        m = i;
                     }
                 }
-                GameObject obj = Instantiate(objCreateBuyGold[ss]);
+                GameObject obj = Instantiate(objCreateBuyGold[m]);
                 obj.transform.parent = objParent.transform;
                 obj.transform.localPosition = new Vector3(130f, 0f, 0f);
                 obj.transform.localScale = new Vector3(1f, 1f, 1f);
-                Transform ss3 = obj.transform.Find("Board");
-                ss3.localScale = new Vector3(1f, 1f, 1f);
+                Transform board = obj.transform.Find("Board");
+                board.localScale = new Vector3(1f, 1f, 1f);
             }
         }
     }
@@ -445,16 +445,16 @@ public class HeroDate : MonoBehaviour
     {
         heroDataNum0 = 0;
         heroDataNum0 += heroZeroNum[heroId];
-        for (int ss = 0; ss < 4; ss++)
+        for (int i = 0; i < 4; i++)
         {
-            heroDataNum0 += skillNum[ss] * skillNum[ss] * 5 + 125;
+            heroDataNum0 += skillNum[i] * skillNum[i] * 5 + 125;
         }
         heroData0.GetComponent<Text>().text = "" + heroDataNum0;
         // The bar fill is the square root of hero power plus equipment power, divided by 210.
         // fillAmount is clamped to 0..1, so the bar is full at a total of 44100. For example, a
         // total of 1000 fills about 15%.
-        float ff = Mathf.Sqrt(heroDataNum0 + heroDataNum1) / 210;
-        heroLine.GetComponent<Image>().fillAmount = ff;
+        float fill = Mathf.Sqrt(heroDataNum0 + heroDataNum1) / 210;
+        heroLine.GetComponent<Image>().fillAmount = fill;
     }
 
     /// <summary>
@@ -464,10 +464,10 @@ public class HeroDate : MonoBehaviour
     /// </summary>
     public void AddGold(int i)
     {
-        int ss2 = 30 - (int)Mathf.Floor(Random.value * 66);
+        int g = 30 - (int)Mathf.Floor(Random.value * 66);
         int goldNum = PlayerPrefs.GetInt(goldKey0, 0) + PlayerPrefs.GetInt(goldKey1, 0);
-        PlayerPrefs.SetInt(goldKey0, goldNum - ss2);
-        PlayerPrefs.SetInt(goldKey1, i + ss2);
+        PlayerPrefs.SetInt(goldKey0, goldNum - g);
+        PlayerPrefs.SetInt(goldKey1, i + g);
     }
     void Update()
     {

@@ -12,7 +12,7 @@ public class HpLineScript : MonoBehaviour {
 	private float hpX;
 	private float hpXTemp;
 	private int timeUpdate = 100;
-	private bool w;
+	private bool lowHpSpoken;
 	
 	public GameObject BloodImage;
 	
@@ -86,10 +86,10 @@ public class HpLineScript : MonoBehaviour {
 		hpXTemp = Mathf.Clamp01 (hpXTemp);
 		
 		//hp < 30%时 说话
-		if (!w && hpXTemp < 0.3f) {
-			w = true;
-			GameObject _sp = GameObject.Find ("Voice");
-			_sp.GetComponentInChildren<PlayerSpeak> ().Speak (4);
+		if (!lowHpSpoken && hpXTemp < 0.3f) {
+			lowHpSpoken = true;
+			GameObject _voice = GameObject.Find ("Voice");
+			_voice.GetComponentInChildren<PlayerSpeak> ().Speak (4);
 		}
 
 		if (i < 0) {
@@ -109,9 +109,9 @@ public class HpLineScript : MonoBehaviour {
 		hpXTemp = hpXTemp + i;
 		hpXTemp = Mathf.Clamp01 (hpXTemp);
 		// The low-health voice line becomes available again only after health rises above 60%.
-		if (w) {
+		if (lowHpSpoken) {
 			if(hpXTemp > 0.6f){
-				w = false;
+				lowHpSpoken = false;
 			}
 		}
 	}

@@ -49,7 +49,7 @@ public class NpcControl : MonoBehaviour {
 	private int gunNum = 0;
 	private float[] npc6GunPosX = new float[]{-1.5f,-1f,1f,1.5f };
 	private float[] npc6GunPosY = new float[]{1.8f,2.55f,2.55f,1.8f };
-	private Quaternion buttonQ;
+	private Quaternion bulletQ;
 	
 	private GameObject player;
 	private int heroId;
@@ -250,8 +250,8 @@ public class NpcControl : MonoBehaviour {
 			case NpcType.NPC_1:
 				Debug.Log("固定炮塔发枪弹");
 				Vector3 pos12 = GunTower.transform.TransformPoint(new Vector3(-0.85f+gunId*1.7f,1.9f,1.8f));
-				buttonQ = new Quaternion(GunTower.transform.rotation.x-0.05f+Random.value/10,GunTower.transform.rotation.y-0.05f+Random.value/10,GunTower.transform.rotation.z-0.05f+Random.value/10,GunTower.transform.rotation.w -0.05f+Random.value/10); 
-				GameObject bullet12 = Instantiate(Bullet_Npc,pos12,buttonQ);
+				bulletQ = new Quaternion(GunTower.transform.rotation.x-0.05f+Random.value/10,GunTower.transform.rotation.y-0.05f+Random.value/10,GunTower.transform.rotation.z-0.05f+Random.value/10,GunTower.transform.rotation.w -0.05f+Random.value/10); 
+				GameObject bullet12 = Instantiate(Bullet_Npc,pos12,bulletQ);
 				bullet12.GetComponent<Rigidbody>().AddForce(bullet12.transform.TransformDirection(0,0,1)*10,ForceMode.Impulse);
 				break;
 			case NpcType.NPC_3:
@@ -262,9 +262,9 @@ public class NpcControl : MonoBehaviour {
 				break;
 			case NpcType.NPC_4:
 				Debug.Log("坦克开枪弹");
-				Vector3 pos31b = GunTower.transform.TransformPoint(new Vector3(0f,0.085f,0.24f));
-				GameObject bullet31b = Instantiate(Bullet_Npc,pos31b,GunTower.transform.rotation);
-				bullet31b.GetComponent<Rigidbody>().AddForce(bullet31b.transform.TransformDirection(0,0,1)*7,ForceMode.Impulse);
+				Vector3 pos41 = GunTower.transform.TransformPoint(new Vector3(0f,0.085f,0.24f));
+				GameObject bullet41 = Instantiate(Bullet_Npc,pos41,GunTower.transform.rotation);
+				bullet41.GetComponent<Rigidbody>().AddForce(bullet41.transform.TransformDirection(0,0,1)*7,ForceMode.Impulse);
 				break;
 			case NpcType.NPC_5:
 				Debug.Log("机械蚊子枪弹");
@@ -276,8 +276,8 @@ public class NpcControl : MonoBehaviour {
 			case NpcType.NPC_6:
 				Debug.Log("喷气兵开枪弹");
 				Vector3 pos61 = GunTower.transform.TransformPoint(new Vector3(npc6GunPosX[gunId],npc6GunPosY[gunId],1.2f));
-				buttonQ = new Quaternion(GunTower.transform.rotation.x-0.05f+Random.value/10,GunTower.transform.rotation.y-0.05f+Random.value/10,GunTower.transform.rotation.z-0.05f+Random.value/10,GunTower.transform.rotation.w -0.05f+Random.value/10); 
-				GameObject bullet61 = Instantiate(Bullet_Npc,pos61,buttonQ);
+				bulletQ = new Quaternion(GunTower.transform.rotation.x-0.05f+Random.value/10,GunTower.transform.rotation.y-0.05f+Random.value/10,GunTower.transform.rotation.z-0.05f+Random.value/10,GunTower.transform.rotation.w -0.05f+Random.value/10); 
+				GameObject bullet61 = Instantiate(Bullet_Npc,pos61,bulletQ);
 				bullet61.GetComponent<Rigidbody>().AddForce(bullet61.transform.TransformDirection(0,0,1)*7,ForceMode.Impulse);
 				break;
 		}
@@ -315,9 +315,9 @@ public class NpcControl : MonoBehaviour {
 			{
 				Vector3 pos = transform.position;
 				coinPos = new Vector3(pos.x+Mathf.Cos(dir*45*Mathf.Deg2Rad)*2,transform.position.y+1,transform.position.z+Mathf.Sin(dir*45*Mathf.Deg2Rad)*2);
-				buttonQ = Quaternion.LookRotation(Vector3.forward);
+				bulletQ = Quaternion.LookRotation(Vector3.forward);
 				Vector3 coinForce = new Vector3(((int)(Random.value*2)*2-1)*(Random.value+1),10,((int)(Random.value*2)*2-1)*(Random.value+1));
-				coin = Instantiate(npcCoin,coinPos,buttonQ);
+				coin = Instantiate(npcCoin,coinPos,bulletQ);
 				coin.GetComponent<Rigidbody>().AddForce(coin.transform.TransformDirection(coinForce),ForceMode.Impulse);
 				coin.transform.parent = this.transform.parent;
 			}
@@ -352,9 +352,9 @@ public class NpcControl : MonoBehaviour {
 					cameraOb.GetComponent<GameDate>().GameOk();
 				}
 			}
-			string KillNumTag = "achiDate_0";
-			int killNum = PlayerPrefs.GetInt(KillNumTag,0);
-			PlayerPrefs.SetInt(KillNumTag,killNum+1);
+			string killNumKey = "achiDate_0";
+			int killNum = PlayerPrefs.GetInt(killNumKey,0);
+			PlayerPrefs.SetInt(killNumKey,killNum+1);
 		}
 	}
 

@@ -10,7 +10,7 @@ public class PlayerControl : MonoBehaviour {
 
 	Vector3 playerV;
 
-	Quaternion buttonQ;
+	Quaternion bulletQ;
 
 
 	float speed;
@@ -74,18 +74,18 @@ public class PlayerControl : MonoBehaviour {
 		Rocket.GetComponent<Renderer>().enabled=false;
 
 		//设置武器
-		int d = PlayerPrefs.GetInt (equipLevKey[0], 0);
+		int gunLev = PlayerPrefs.GetInt (equipLevKey[0], 0);
 		// Shell impulse: 4 plus 0.1 per level. equipLev_1 is never read here, so fireA[1] comes
 		// from equipLev_2.
-		fireA [0] = d * 0.1f + 4;
+		fireA [0] = gunLev * 0.1f + 4;
 
-		int e = PlayerPrefs.GetInt (equipLevKey[2], 0);
+		int bombLev = PlayerPrefs.GetInt (equipLevKey[2], 0);
 		// Bomb impulse: 16 plus 0.4 per level, e.g. level 5 gives 18.
-		fireA [1] = e * 0.4f + 16;
+		fireA [1] = bombLev * 0.4f + 16;
 
-		int f = PlayerPrefs.GetInt (equipLevKey[3], 0);
+		int rocketLev = PlayerPrefs.GetInt (equipLevKey[3], 0);
 		// Rocket impulse: 36 plus 0.8 per level, e.g. level 5 gives 40.
-		fireA [2] = f * 0.8f + 36;
+		fireA [2] = rocketLev * 0.8f + 36;
 
         Debug.Log("fireA[0] " + fireA[0]);
         Debug.Log("fireA[1] " + fireA[1]);
@@ -255,10 +255,10 @@ public class PlayerControl : MonoBehaviour {
 				
 					// Euler y values lie in 0..360, so two headings across north (e.g. 350 and 10)
 					// give 340, which is also within 60 degrees.
-					float ff=superTankGunTower.transform.rotation.eulerAngles.y-Quaternion.LookRotation (runForward).eulerAngles.y;
+					float angle=superTankGunTower.transform.rotation.eulerAngles.y-Quaternion.LookRotation (runForward).eulerAngles.y;
 					
 					// The turret only follows targets within 60 degrees of its current heading.
-					if(Mathf.Abs(ff)<60||Mathf.Abs(ff)>300){
+					if(Mathf.Abs(angle)<60||Mathf.Abs(angle)>300){
 						superTankGunTower.transform.rotation=Quaternion.RotateTowards (
 							superTankGunTower.transform.rotation,
 							Quaternion.LookRotation (runForward),
@@ -290,13 +290,13 @@ public class PlayerControl : MonoBehaviour {
 			
 				// Adds up to ±0.05 to each raw quaternion component for spread; Instantiate
 				// receives the result unnormalized.
-				buttonQ=new Quaternion(transform.rotation.x-0.05f+Random.value/10
+				bulletQ=new Quaternion(transform.rotation.x-0.05f+Random.value/10
 				                       			,transform.rotation.y-0.05f+Random.value/10
 				                       			,transform.rotation.z-0.05f+Random.value/10
 				                       			,transform.rotation.w-0.05f+Random.value/10);
 				
 				
-				var bullet = Instantiate (Bullet, playerV,buttonQ);
+				var bullet = Instantiate (Bullet, playerV,bulletQ);
 				bullet.GetComponent<Rigidbody> ().AddForce (bullet.transform.TransformDirection (0, 0,1) * fireA[0], ForceMode.Impulse);
 
 				// The shell lives only 0.25 s, which caps its range.
@@ -315,12 +315,12 @@ public class PlayerControl : MonoBehaviour {
 				playerV = transform.TransformPoint(new Vector3(0.3f,1.4f,1.3f));
 				
 				// Half the spread of case 0, and a 0.8 forward factor.
-				buttonQ=new Quaternion(transform.rotation.x-0.025f+Random.value/20
+				bulletQ=new Quaternion(transform.rotation.x-0.025f+Random.value/20
 				                       			,transform.rotation.y-0.025f+Random.value/20
 				                       			,transform.rotation.z-0.025f+Random.value/20
 				                       			,transform.rotation.w-0.025f+Random.value/20);
 				
-				var bullet_1 = Instantiate (Bullet_1, playerV,buttonQ);
+				var bullet_1 = Instantiate (Bullet_1, playerV,bulletQ);
 				bullet_1.GetComponent<Rigidbody> ().AddForce (bullet_1.transform.TransformDirection (0, 0,0.8f) * fireA[0], ForceMode.Impulse);
 				Destroy (bullet_1, 0.2f);
 
@@ -368,15 +368,15 @@ public class PlayerControl : MonoBehaviour {
 	//火光
 	public void FireFire(){
 
-		// Uses playerV and buttonQ from the last Fire call, so it must follow one.
-		var p=Instantiate (Bullet_fire,playerV,buttonQ);
+		// Uses playerV and bulletQ from the last Fire call, so it must follow one.
+		var p=Instantiate (Bullet_fire,playerV,bulletQ);
 		Destroy (p, 1.2f);
 	}
 
 	//发射声音
 	public void SoundFire(){
 		
-		var p=Instantiate (Sound_fireGo,playerV,buttonQ);
+		var p=Instantiate (Sound_fireGo,playerV,bulletQ);
 		p.transform.parent=transform;
 		Destroy (p, 3.5f);
 	}

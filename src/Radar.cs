@@ -65,15 +65,15 @@ public class Radar : MonoBehaviour {
 			playerSign.transform.eulerAngles = new Vector3(0,0,-player.transform.eulerAngles.y);
 		}
 		if (timeUpdate >= 30 && timeUpdate <= 36) {
-			int tt = timeUpdate - 30;
-			int col = npcArraysLength[tt];
+			int type = timeUpdate - 30;
+			int col = npcArraysLength[type];
 			for (int j = 0; j < col; j++) {
-				signs[tt][j] = Instantiate(npcSign);
-				signs[tt][j].transform.parent = radarParent.transform;
-				signs[tt][j].transform.localScale = new Vector3(1,1,1);
-				signs[tt][j].GetComponent<NpcSignControl>().SetColor(Color.red);
-				signs[tt][j].GetComponent<NpcSignControl>().SetRingColor(Color.red);
-				signs[tt][j].GetComponent<Image>().enabled = false;
+				signs[type][j] = Instantiate(npcSign);
+				signs[type][j].transform.parent = radarParent.transform;
+				signs[type][j].transform.localScale = new Vector3(1,1,1);
+				signs[type][j].GetComponent<NpcSignControl>().SetColor(Color.red);
+				signs[type][j].GetComponent<NpcSignControl>().SetRingColor(Color.red);
+				signs[type][j].GetComponent<Image>().enabled = false;
 			}
 		}else if (timeUpdate == 40) {
 			for (int i = 0; i < propArraysLength; i++) {

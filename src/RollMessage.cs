@@ -9,7 +9,7 @@ public class RollMessage : MonoBehaviour {
 
 	public Transform myText;
 	private int nameR = 0;
-	private int conTentR = 0;
+	private int contentR = 0;
 	private int indexR = 0;
 	private string begin = "恭喜玩家<color=lime>";
 	private string[] names = {"晨风","夜行者","青山客","小橙子","风之子","北辰","云端漫步","木子李","听雨","石头人","蓝莓派","追光者","老猫","南柯","白桦林","小鹿","星河","橘子汽水","铁匠铺","青柠","远山","流云","墨竹","火花","落叶"};
@@ -40,10 +40,10 @@ public class RollMessage : MonoBehaviour {
 
 	void SetMessage(){
 		nameR = (int)(Random.value * names.Length);
-		conTentR = (int)(Random.value * contentN.Length);
-		int _length = contentN[conTentR].Length;
+		contentR = (int)(Random.value * contentN.Length);
+		int _length = contentN[contentR].Length;
 		indexR = (int)(Random.value * _length);
-		myText.GetComponent<Text>().text = begin + names[nameR] + next+ textN[conTentR] + contentN[conTentR][indexR] + end[conTentR];
+		myText.GetComponent<Text>().text = begin + names[nameR] + next+ textN[contentR] + contentN[contentR][indexR] + end[contentR];
 		// Restarting at 800 is what stops SetMessage being called again on the next step.
 		myText.localPosition = new Vector3(800,0,0);
 	}
