@@ -80,8 +80,6 @@ public class GetSign : MonoBehaviour, IPointerClickHandler
                 obj.transform.localScale = new Vector3(0, 0, 1);
             }
         }
-
-        signOk = PlayerPrefs.GetInt(signOkKey, 0);
     }
 
     void GiveThing(int i)
